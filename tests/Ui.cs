@@ -1,0 +1,71 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace M7017MC16_Utility_20200814.Tests
+{
+    /// <summary>Drives the program's forms as a person would, from the test's own thread.</summary>
+    static class Ui
+    {
+        /// <summary>Runs the message loop until the condition holds or the time is up.</summary>
+        public static bool Pump(Func<bool> until, int ms)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!until())
+            {
+                if (watch.ElapsedMilliseconds > ms)
+                    return false;
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return true;
+        }
+
+        public static T Get<T>(object target, string field)
+        {
+            return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+        }
+
+        /// <summary>Calls an event handler or other private method of a form.</summary>
+        public static void Call(object target, string method)
+        {
+            target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, new object[] { target, EventArgs.Empty });
+        }
+
+        /// <summary>Acts on the next dialog of type T once it shows, inside its modal loop.</summary>
+        public static void WhenShown<T>(Action<T> act) where T : Form
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null)
+                    return;
+                timer.Stop();
+                timer.Dispose();
+                act(form);
+            };
+            timer.Start();
+        }
+
+        /// <summary>Stops FormMain's poll and read threads, as closing the window does.</summary>
+        public static void StopThreads(FormMain form)
+        {
+            foreach (string name in new[] { "threadConnectStatus", "threadStratLog" })
+            {
+                Thread thread = Get<Thread>(form, name);
+                if (thread != null)
+                {
+                    thread.Abort();
+                    thread.Join(5000);
+                }
+            }
+        }
+    }
+}
