@@ -1,4 +1,4 @@
-using System.Reflection;
+using System;
 
 namespace M7017MC16_Utility_20200814
 {
@@ -9,7 +9,7 @@ namespace M7017MC16_Utility_20200814
         /// </summary>
         public static string Path
         {
-            get { return System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location); }
+            get { return AppDomain.CurrentDomain.BaseDirectory.TrimEnd(System.IO.Path.DirectorySeparatorChar); }
         }
     }
 }
