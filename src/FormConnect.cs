@@ -322,8 +322,8 @@ namespace M7017MC16_Utility_20200814
                 // Characters 2 to 10 of "M-7017mC-16 (..." give "7017mC-16", which matches newName
                 // only for the recognised module.
                 string mod_name = item.Substring(2, 9);
-                // Relies on the "(COMx, Slave=n, Firmware=v)" text built in btSearch_Click.
-                string com_name = item.Substring(item.IndexOf("COM"), item.IndexOf(", Slave") - item.IndexOf("COM"));
+                // Relies on the "(port, Slave=n, Firmware=v)" text built in btSearch_Click.
+                string com_name = item.Substring(item.IndexOf("(") + 1, item.IndexOf(", Slave") - item.IndexOf("(") - 1);
                 string slv_name = item.Substring(item.IndexOf("Slave=") + 6, item.IndexOf(", Firmware") - item.IndexOf("Slave=") - 6);
                 //-------------------------------------//
                 string devName_Slv = "Slv" + int.Parse(slv_name).ToString("X2");
