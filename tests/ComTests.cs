@@ -1,0 +1,146 @@
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace M7017MC16_Utility_20200814.Tests
+{
+    /// <summary>The COM-port jobs, against the module stand-in on a pseudo-terminal.</summary>
+    public class ComTests
+    {
+        /// <summary>Opens the main window and connects it through its Search (COM) item.</summary>
+        static FormMain ConnectedMain()
+        {
+            FormMain.Device = new string[7];
+            FormMain form = new FormMain();
+            form.Show();
+            Ui.WhenShown<FormConnect>(dialog =>
+            {
+                Ui.Get<ComboBox>(dialog, "cmbPorts").SelectedItem = ModuleStandIn.Port;
+                Ui.Call(dialog, "btSearch_Click");
+                Ui.Get<Button>(dialog, "btAdd").PerformClick();
+            });
+            Ui.Call(form, "tsbmSearch_Click");
+            Assert.True(Ui.Pump(() => Ui.Get<Button>(form, "btGetlog").Enabled, 5000));
+            return form;
+        }
+
+        /// <summary>Clicks Get Log Data and waits for the read to end; returns the new CSV file.</summary>
+        static string ReadLog(FormMain form)
+        {
+            string[] before = Directory.GetFiles(Path.Combine(app.Path, "log"));
+            Ui.Call(form, "btGetlog_Click");
+            Assert.True(Ui.Pump(() => !Ui.Get<Thread>(form, "threadStratLog").IsAlive, 20000));
+            return Directory.GetFiles(Path.Combine(app.Path, "log")).Except(before).Single();
+        }
+
+        [Fact]
+        public void SearchListsTheModuleAndAnEmptyRangeShowsNoNewDevice()
+        {
+            using (new ModuleStandIn("--slave 1"))
+            using (FormConnect dialog = new FormConnect())
+            {
+                dialog.Show();
+                ComboBox ports = Ui.Get<ComboBox>(dialog, "cmbPorts");
+                Assert.Contains(ModuleStandIn.Port, ports.Items.Cast<string>());
+                ports.SelectedItem = ModuleStandIn.Port;
+                Ui.Call(dialog, "btSearch_Click");
+                CheckedListBox list = Ui.Get<CheckedListBox>(dialog, "cbCOMDev");
+                Assert.Equal(new[] { "M-7017mC-16 (/dev/ttyUSB0, Slave=1, Firmware=1.2)" }, list.Items.Cast<string>());
+                Assert.Equal(1, list.CheckedItems.Count);
+
+                // Nobody answers at slaves 2 to 4.
+                Ui.Get<TextBox>(dialog, "tbSearchStart").Text = "2";
+                Ui.Get<TextBox>(dialog, "tbSearchEnd").Text = "4";
+                Ui.Call(dialog, "btSearch_Click");
+                Assert.Equal(new[] { "No New Device" }, list.Items.Cast<string>());
+            }
+        }
+
+        [Fact]
+        public void ConnectPollsTheModuleAndTheFifthFailedPollShowsDisconnected()
+        {
+            FormMain form;
+            using (new ModuleStandIn(""))
+            {
+                form = ConnectedMain();
+                Assert.Equal(new[] { "7017mC-16", ModuleStandIn.Port, "Slv01", "9600", "None", "8", "One" }, FormMain.Device);
+                Assert.Equal("Module Name :7017mC-16", Ui.Get<Label>(form, "labName").Text);
+                Assert.Equal("Slave ID/IP :1", Ui.Get<Label>(form, "labSlvID").Text);
+                Assert.Equal("Connected", Ui.Get<Label>(form, "labConnect").Text);
+            }
+            try
+            {
+                Assert.True(Ui.Pump(() => Ui.Get<Label>(form, "labConnect").Text == "Disconnected" && !Ui.Get<Button>(form, "btGetlog").Enabled, 20000));
+            }
+            finally
+            {
+                Ui.StopThreads(form);
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void GetLogDataWritesTheRecordsInBlocksOfSixAndASecondReadAddsASuffix()
+        {
+            using (new ModuleStandIn("--records 20"))
+            {
+                FormMain form = ConnectedMain();
+                try
+                {
+                    foreach (string old in Directory.GetFiles(Path.Combine(app.Path, "log"), "7017mC-16_*"))
+                        File.Delete(old);
+                    string first = ReadLog(form);
+                    Assert.Equal("7017mC-16_20200913_202640.csv", Path.GetFileName(first));
+                    string[] rows = File.ReadAllLines(first);
+                    Assert.Equal("Date,Time,ch0,ch1,ch2,ch3,ch4,ch5,ch6,ch7,ch8,ch9,ch10,ch11,ch12,ch13,ch14,ch15", rows[0]);
+                    // 20 records: blocks at 0, 6 and 12 give 18 rows.
+                    Assert.Equal(19, rows.Length);
+                    Assert.Equal("2020/09/13,12:26:40,-0.001,0.007,0.014,0.021,0.028,0.035,0.042,0.049,0.056,0.063,0.07,0.077,0.084,0.091,0.098,0.105", rows[1]);
+                    Assert.StartsWith("2020/09/13,12:26:57,-0.018,1.707,1.714,", rows[18]);
+                    Assert.Equal("19/19", Ui.Get<Label>(form, "lablogs").Text);
+
+                    Assert.Equal("7017mC-16_20200913_202640_1.csv", Path.GetFileName(ReadLog(form)));
+                }
+                finally
+                {
+                    Ui.StopThreads(form);
+                    form.Dispose();
+                }
+            }
+        }
+
+        [Fact]
+        public void StopAbortsTheReadClosesPortAndFileAndRestartsThePoll()
+        {
+            using (new ModuleStandIn("--records 200 --pace 100"))
+            {
+                FormMain form = ConnectedMain();
+                try
+                {
+                    Button getLog = Ui.Get<Button>(form, "btGetlog");
+                    Ui.Call(form, "btGetlog_Click");
+                    Assert.Equal("Stop", getLog.Text);
+                    Assert.True(Ui.Pump(() => Ui.Get<Label>(form, "lablogs").Text.StartsWith("13/"), 10000));
+                    SerialPort port = Ui.Get<SerialPort>(form, "serialPort");
+                    StreamWriter file = Ui.Get<StreamWriter>(form, "log_txt");
+                    Thread read = Ui.Get<Thread>(form, "threadStratLog");
+
+                    Ui.Call(form, "btGetlog_Click");
+                    Assert.True(read.Join(5000));
+                    Assert.False(port.IsOpen);
+                    Assert.Null(file.BaseStream);
+                    Assert.Equal("Get log", getLog.Text);
+                    Assert.True(Ui.Get<Thread>(form, "threadConnectStatus").IsAlive);
+                }
+                finally
+                {
+                    Ui.StopThreads(form);
+                    form.Dispose();
+                }
+            }
+        }
+    }
+}
