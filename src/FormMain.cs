@@ -869,7 +869,7 @@ namespace M7017MC16_Utility_20200814
                         if (DeviceName == "ET-2217CI")
                             utType = master.ReadInputRegisters(SlvID, 0x00D4, 8);
                         else
-                            utType = master.ReadInputRegisters(SlvID, 0x00D4, 4);
+                            master.ReadInputRegisters(SlvID, 0x00D4, 4).CopyTo(utType, 0);
 
                         string[] strUnitType = new string[8];
                         double gainValue = 0.0;
