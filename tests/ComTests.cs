@@ -27,15 +27,6 @@ namespace M7017MC16_Utility_20200814.Tests
             return form;
         }
 
-        /// <summary>Clicks Get Log Data and waits for the read to end; returns the new CSV file.</summary>
-        static string ReadLog(FormMain form)
-        {
-            string[] before = Directory.GetFiles(Path.Combine(app.Path, "log"));
-            Ui.Call(form, "btGetlog_Click");
-            Assert.True(Ui.Pump(() => !Ui.Get<Thread>(form, "threadStratLog").IsAlive, 20000));
-            return Directory.GetFiles(Path.Combine(app.Path, "log")).Except(before).Single();
-        }
-
         [Fact]
         public void SearchListsTheModuleAndAnEmptyRangeShowsNoNewDevice()
         {
@@ -92,7 +83,7 @@ namespace M7017MC16_Utility_20200814.Tests
                 {
                     foreach (string old in Directory.GetFiles(Path.Combine(app.Path, "log"), "7017mC-16_*"))
                         File.Delete(old);
-                    string first = ReadLog(form);
+                    string first = Ui.ReadLog(form);
                     Assert.Equal("7017mC-16_20200913_202640.csv", Path.GetFileName(first));
                     string[] rows = File.ReadAllLines(first);
                     Assert.Equal("Date,Time,ch0,ch1,ch2,ch3,ch4,ch5,ch6,ch7,ch8,ch9,ch10,ch11,ch12,ch13,ch14,ch15", rows[0]);
@@ -102,7 +93,7 @@ namespace M7017MC16_Utility_20200814.Tests
                     Assert.StartsWith("2020/09/13,12:26:57,-0.018,1.707,1.714,", rows[18]);
                     Assert.Equal("19/19", Ui.Get<Label>(form, "lablogs").Text);
 
-                    Assert.Equal("7017mC-16_20200913_202640_1.csv", Path.GetFileName(ReadLog(form)));
+                    Assert.Equal("7017mC-16_20200913_202640_1.csv", Path.GetFileName(Ui.ReadLog(form)));
                 }
                 finally
                 {

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -52,6 +53,15 @@ namespace M7017MC16_Utility_20200814.Tests
                 act(form);
             };
             timer.Start();
+        }
+
+        /// <summary>Clicks Get Log Data and waits for the read to end; returns the new CSV file.</summary>
+        public static string ReadLog(FormMain form)
+        {
+            string[] before = Directory.GetFiles(Path.Combine(app.Path, "log"));
+            Call(form, "btGetlog_Click");
+            Assert.True(Pump(() => !Get<Thread>(form, "threadStratLog").IsAlive, 20000));
+            return Directory.GetFiles(Path.Combine(app.Path, "log")).Except(before).Single();
         }
 
         /// <summary>Stops FormMain's poll and read threads, as closing the window does.</summary>

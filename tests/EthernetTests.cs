@@ -1,0 +1,109 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace M7017MC16_Utility_20200814.Tests
+{
+    /// <summary>The Ethernet jobs, against the module stand-in's Modbus TCP side on 127.0.0.1.</summary>
+    public class EthernetTests
+    {
+        static void Search(FormConnectEthernert dialog)
+        {
+            Ui.Get<TextBox>(dialog, "tbIPStart").Text = "127.0.0.1";
+            Ui.Get<TextBox>(dialog, "tbIPEnd").Text = "127.0.0.1";
+            Ui.Call(dialog, "btSearch_Click");
+        }
+
+        /// <summary>Opens the main window and connects it through its Search (Ethernet) item.</summary>
+        static FormMain ConnectedMain()
+        {
+            FormMain.Device = new string[7];
+            FormMain form = new FormMain();
+            form.Show();
+            Ui.WhenShown<FormConnectEthernert>(dialog =>
+            {
+                Search(dialog);
+                Ui.Get<Button>(dialog, "btAdd").PerformClick();
+            });
+            Ui.Call(form, "tsbmSearchEthernet_Click");
+            Assert.True(Ui.Pump(() => Ui.Get<Button>(form, "btGetlog").Enabled, 10000));
+            return form;
+        }
+
+        [Fact]
+        public void SearchListsTheModuleInFormMainsListAndNobodyShowsNoNewDevice()
+        {
+            List<DeviceProperty> list = new List<DeviceProperty>();
+            using (FormConnectEthernert dialog = new FormConnectEthernert())
+            {
+                dialog.SetDeviceList(list);
+                dialog.Show();
+                Search(dialog);
+                Assert.Equal(new[] { "No New Device" }, Ui.Get<CheckedListBox>(dialog, "cbEthDev").Items.Cast<string>());
+                using (new ModuleStandIn("--tcp --name ET-2217CI"))
+                    Search(dialog);
+                Assert.Equal(new[] { "ET-2217CI (127.0.0.1)" }, Ui.Get<CheckedListBox>(dialog, "cbEthDev").CheckedItems.Cast<string>());
+            }
+            Assert.Equal("127.0.0.1", list.Single().IP);
+            Assert.Equal("TCP", list.Single().Gateway);
+            using (FormConnectEthernert again = new FormConnectEthernert())
+            {
+                again.SetDeviceList(list);
+                again.Show();
+                Assert.Equal(new[] { "ET-2217CI (127.0.0.1)" }, Ui.Get<CheckedListBox>(again, "cbEthDev").Items.Cast<string>());
+            }
+        }
+
+        [Fact]
+        public void ConnectPollsTheModuleAtItsIp()
+        {
+            using (new ModuleStandIn("--tcp"))
+            {
+                FormMain form = ConnectedMain();
+                try
+                {
+                    Assert.Equal(new[] { "ET-2217CI", "TCP", "127.0.0.1" }, FormMain.Device.Take(3));
+                    Assert.Equal("Module Name :ET-2217CI", Ui.Get<Label>(form, "labName").Text);
+                    Assert.Equal("Slave ID/IP :127.0.0.1", Ui.Get<Label>(form, "labSlvID").Text);
+                }
+                finally
+                {
+                    Ui.StopThreads(form);
+                    form.Dispose();
+                }
+            }
+        }
+
+        [Theory]
+        [InlineData("ET-2217CI", "Date,Time,Channel0(V),Channel1(mA),Channel2(V),Channel3(mA),Channel4(V),Channel5(mA),Channel6(V),Channel7(mA)",
+            "2020/09/13,12:26:40_0,-0.001,4.002,0.004,0.013,0.004,0.021,0.001,0.015")]
+        [InlineData("TEST-4AI", "Date,Time,Channel0(V),Channel1(mA),Channel2(V),Channel3(mA)",
+            "2020/09/13,12:26:40_0,-0.001,4.002,0.004,0.013")]
+        public void GetLogDataScalesEachChannelByItsTypeInBlocksOfEight(string name, string header, string firstRow)
+        {
+            using (new ModuleStandIn("--tcp --records 20 --name " + name))
+            {
+                FormMain form = ConnectedMain();
+                try
+                {
+                    string file = Ui.ReadLog(form);
+                    Assert.StartsWith(name + "_", Path.GetFileName(file));
+                    string[] rows = File.ReadAllLines(file);
+                    Assert.Equal(header, rows[0]);
+                    // 20 records: blocks at 0 and 8 give 16 rows.
+                    Assert.Equal(17, rows.Length);
+                    Assert.Equal(firstRow, rows[1]);
+                    Assert.StartsWith("2020/09/13,12:26:55_150,-0.012,4.368,", rows[16]);
+                    Assert.Equal("17/17", Ui.Get<Label>(form, "lablogs").Text);
+                }
+                finally
+                {
+                    Ui.StopThreads(form);
+                    form.Dispose();
+                }
+            }
+        }
+    }
+}
