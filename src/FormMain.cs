@@ -390,7 +390,9 @@ namespace M7017MC16_Utility_20200814
             if (threadConnectStatus != null)
                 threadConnectStatus.Abort();
 
-            Application.Exit();
+            // Application.Exit closes this form again; under Mono that re-raises this event.
+            if (e.CloseReason != CloseReason.ApplicationExitCall)
+                Application.Exit();
         }
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
