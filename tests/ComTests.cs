@@ -11,7 +11,7 @@ namespace M7017MC16_Utility_20200814.Tests
     public class ComTests
     {
         /// <summary>Opens the main window and connects it through its Search (COM) item.</summary>
-        static FormMain ConnectedMain()
+        internal static FormMain ConnectedMain()
         {
             FormMain.Device = new string[7];
             FormMain form = new FormMain();
@@ -114,6 +114,9 @@ namespace M7017MC16_Utility_20200814.Tests
                     Button getLog = Ui.Get<Button>(form, "btGetlog");
                     Ui.Call(form, "btGetlog_Click");
                     Assert.Equal("Stop", getLog.Text);
+                    // Disconnect is not offered while reading.
+                    Ui.Call(form, "tsbmConnect_Click");
+                    Assert.False(Ui.Get<ToolStripMenuItem>(form, "tsbmDisconnect").Enabled);
                     Assert.True(Ui.Pump(() => Ui.Get<Label>(form, "lablogs").Text.StartsWith("13/"), 10000));
                     SerialPort port = Ui.Get<SerialPort>(form, "serialPort");
                     StreamWriter file = Ui.Get<StreamWriter>(form, "log_txt");
