@@ -13,18 +13,11 @@ namespace M7017MC16_Utility_20200814.Tests
         /// <summary>Opens the main window and connects it through its Search (COM) item.</summary>
         internal static FormMain ConnectedMain()
         {
-            FormMain.Device = new string[7];
-            FormMain form = new FormMain();
-            form.Show();
-            Ui.WhenShown<FormConnect>(dialog =>
+            return Ui.ConnectedMain<FormConnect>("tsbmSearch_Click", dialog =>
             {
                 Ui.Get<ComboBox>(dialog, "cmbPorts").SelectedItem = ModuleStandIn.Port;
                 Ui.Call(dialog, "btSearch_Click");
-                Ui.Get<Button>(dialog, "btAdd").PerformClick();
             });
-            Ui.Call(form, "tsbmSearch_Click");
-            Assert.True(Ui.Pump(() => Ui.Get<Button>(form, "btGetlog").Enabled, 5000));
-            return form;
         }
 
         [Fact]

@@ -19,17 +19,7 @@ namespace M7017MC16_Utility_20200814.Tests
         /// <summary>Opens the main window and connects it through its Search (Ethernet) item.</summary>
         static FormMain ConnectedMain()
         {
-            FormMain.Device = new string[7];
-            FormMain form = new FormMain();
-            form.Show();
-            Ui.WhenShown<FormConnectEthernert>(dialog =>
-            {
-                Search(dialog);
-                Ui.Get<Button>(dialog, "btAdd").PerformClick();
-            });
-            Ui.Call(form, "tsbmSearchEthernet_Click");
-            Assert.True(Ui.Pump(() => Ui.Get<Button>(form, "btGetlog").Enabled, 10000));
-            return form;
+            return Ui.ConnectedMain<FormConnectEthernert>("tsbmSearchEthernet_Click", Search);
         }
 
         [Fact]

@@ -55,6 +55,22 @@ namespace M7017MC16_Utility_20200814.Tests
             timer.Start();
         }
 
+        /// <summary>Opens the main window and connects it through a search dialog and its Connect.</summary>
+        public static FormMain ConnectedMain<T>(string menuHandler, Action<T> search) where T : Form
+        {
+            FormMain.Device = new string[7];
+            FormMain form = new FormMain();
+            form.Show();
+            WhenShown<T>(dialog =>
+            {
+                search(dialog);
+                Get<Button>(dialog, "btAdd").PerformClick();
+            });
+            Call(form, menuHandler);
+            Assert.True(Pump(() => Get<Button>(form, "btGetlog").Enabled, 10000));
+            return form;
+        }
+
         /// <summary>Clicks Get Log Data and waits for the read to end; returns the new CSV file.</summary>
         public static string ReadLog(FormMain form)
         {
