@@ -50,10 +50,12 @@ namespace M7017MC16_Utility_20200814
         private void btSearch_Click(object sender, EventArgs e)
         {
             cbEthDev.Items.Clear();
+            cbEthDev.SelectionMode = SelectionMode.One;
             listDevice.Clear();
             int timeout = int.Parse(txtTimeout.Text);
             uint ipStart = ToNumber(IPAddress.Parse(tbIPStart.Text));
             uint ipEnd = ToNumber(IPAddress.Parse(tbIPEnd.Text));
+            // The second test stops the walk at 255.255.255.255 instead of wrapping to 0.0.0.0.
             for (uint ip = ipStart; ip <= ipEnd && ip >= ipStart; ip++)
             {
                 string address = new IPAddress(new byte[] { (byte)(ip >> 24), (byte)(ip >> 16), (byte)(ip >> 8), (byte)ip }).ToString();

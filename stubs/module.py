@@ -166,7 +166,7 @@ def rtu_frame_length(buffer):
     function = buffer[1]
     if function == 0x46:
         length = 5
-    elif function in (1, 3, 4, 5, 6):
+    elif function in (1, 3, 4):
         length = 8
     elif function == 16:
         if len(buffer) < 7:
