@@ -47,12 +47,11 @@ def words(value):
 class Module:
     """Register map and records; each side has its own read position."""
 
-    def __init__(self, records, channels, start_index, record_extra, types=()):
+    def __init__(self, records, channels, start_index, record_extra):
         self.records = records
         self.channels = channels
         self.start_index = start_index      # index of the oldest record
         self.record_extra = record_extra    # registers after the channel values
-        self.types = list(types)
         self.position = start_index
         self.pace = 0
         self.lock = threading.Lock()
@@ -117,7 +116,8 @@ class TcpModule(Module):
 
     def __init__(self, records, name):
         channels = 8 if name == 'ET-2217CI' else 4
-        super().__init__(records, channels, 0, 3, self.TYPES[:channels])
+        super().__init__(records, channels, 0, 3)
+        self.types = self.TYPES[:channels]
         self.name = name
 
     def pairs(self):
@@ -249,14 +249,13 @@ def main():
     parser.add_argument('--pace', type=int, default=0, help='ms that each read of records takes')
     args = parser.parse_args()
 
-    modules = [TcpModule(args.records, args.name), SerialModule(args.records)]
-    for module in modules:
-        module.pace = args.pace
+    tcp_module, serial_module = TcpModule(args.records, args.name), SerialModule(args.records)
+    tcp_module.pace = serial_module.pace = args.pace
     if args.tcp:
-        serve_tcp(modules[0])
+        serve_tcp(tcp_module)
     if args.serial:
         threading.Thread(target=serve_serial, daemon=True,
-                         args=(open_serial(args.serial), args.slave, modules[1])).start()
+                         args=(open_serial(args.serial), args.slave, serial_module)).start()
 
     def stop(*_):
         if args.serial and os.path.islink(args.serial):
