@@ -835,11 +835,13 @@ namespace M7017MC16_Utility_20200814
                         ushort[] wData = master.ReadInputRegisters(SlvID, 0x1000, 11);
                         double time_sec = 0;
                         double ms = 0;
-                        // Seconds are a 32-bit value, high word in register 9 and low word in
-                        // register 8; register 10 is the millisecond part. For example,
-                        // [8]=0x5F00, [9]=0x0001 gives 65536 + 24320 = 89856 seconds.
-                        time_sec = wData[9] * 65536 + wData[8];
-                        ms = wData[10];
+                        // Seconds are a 32-bit value, low word then high word, followed by the
+                        // millisecond part: registers 8 to 10 of an ET-2217CI record, 4 to 6 of
+                        // a four-channel one. For example, low 0x5F00 and high 0x0001 give
+                        // 65536 + 24320 = 89856 seconds.
+                        int at = DeviceName == "ET-2217CI" ? 8 : 4;
+                        time_sec = wData[at + 1] * 65536 + wData[at];
+                        ms = wData[at + 2];
                         DateTime start = new DateTime(1970, 1, 1);
                         // Eight hours are added only for the file name. The rows below use the
                         // time without that offset, so file names and row times differ by 8 hours.

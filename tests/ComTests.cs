@@ -74,8 +74,7 @@ namespace M7017MC16_Utility_20200814.Tests
                 FormMain form = ConnectedMain();
                 try
                 {
-                    foreach (string old in Directory.GetFiles(Path.Combine(app.Path, "log"), "7017mC-16_*"))
-                        File.Delete(old);
+                    Ui.ClearLog("7017mC-16");
                     string first = Ui.ReadLog(form);
                     Assert.Equal("7017mC-16_20200913_202640.csv", Path.GetFileName(first));
                     string[] rows = File.ReadAllLines(first);

@@ -78,8 +78,10 @@ namespace M7017MC16_Utility_20200814.Tests
                 FormMain form = ConnectedMain();
                 try
                 {
+                    Ui.ClearLog(name);
                     string file = Ui.ReadLog(form);
-                    Assert.StartsWith(name + "_", Path.GetFileName(file));
+                    // The first record's time plus 8 hours, then its milliseconds.
+                    Assert.Equal(name + "_20200913_202640_0.csv", Path.GetFileName(file));
                     string[] rows = File.ReadAllLines(file);
                     Assert.Equal(header, rows[0]);
                     // 20 records: blocks at 0 and 8 give 16 rows.

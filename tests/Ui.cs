@@ -71,6 +71,13 @@ namespace M7017MC16_Utility_20200814.Tests
             return form;
         }
 
+        /// <summary>Deletes earlier exports named prefix_*, so the next read gets the plain name.</summary>
+        public static void ClearLog(string prefix)
+        {
+            foreach (string old in Directory.GetFiles(Path.Combine(app.Path, "log"), prefix + "_*"))
+                File.Delete(old);
+        }
+
         /// <summary>Clicks Get Log Data and waits for the read to end; returns the new CSV file.</summary>
         public static string ReadLog(FormMain form)
         {
