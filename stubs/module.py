@@ -3,15 +3,15 @@
 
 Not a product: a plain stand-in with its own made-up records. It answers
 
-* on a serial line (a pseudo-terminal linked at --serial, default /dev/ttyUSB0), at one slave
-  address (--slave), as an M-7017mC-16: the two DCON requests of the COM search, then Modbus
-  RTU for the status poll and the log read;
-* with --tcp, on 127.0.0.1 port 502, unit 1, Modbus TCP as the module named by --name
-  (ET-2217CI has 8 channels, any other name 4).
+* on a serial line (a pseudo-terminal linked at --serial, default /dev/ttyUSB0), at each slave
+  address given to --slave (default 1), as an M-7017mC-16: the two DCON requests of the COM
+  search, then Modbus RTU for the status poll and the log read;
+* with --tcp, on port 502 of the loopback address --ip (default 127.0.0.1), unit 1, Modbus TCP
+  as the module named by --name (ET-2217CI has 8 channels, any other name 4).
 
-Both sides hold --records records, one second apart; --pace makes each read of records take
-that many ms, as a slow line would. Frames with a bad CRC, and frames for
-other addresses, get no answer. Runs until it is stopped (SIGTERM or Ctrl-C).
+Each module holds --records records, one second apart, and its own read position; --pace makes
+each read of records take that many ms, as a slow line would. Frames with a bad CRC, and frames
+for other addresses, get no answer. Runs until it is stopped (SIGTERM or Ctrl-C).
 """
 import argparse
 import os
@@ -195,7 +195,8 @@ def open_serial(link):
     return master
 
 
-def serve_serial(master, slave, module):
+def serve_serial(master, modules):
+    """Answers the frames for each slave address in modules, the map of address to module."""
     buffer = b''
     while True:
         buffer += os.read(master, 512)
@@ -206,18 +207,19 @@ def serve_serial(master, slave, module):
             if length <= 0:
                 break
             frame, buffer = buffer[:length], buffer[length:]
-            if frame[0] != slave or crc16(frame[:-2]) != struct.unpack('<H', frame[-2:])[0]:
+            slave = frame[0]
+            if slave not in modules or crc16(frame[:-2]) != struct.unpack('<H', frame[-2:])[0]:
                 continue
             if frame[1] == 0x46:
                 reply = dcon_reply(slave, frame[2])
             else:
-                pdu = modbus_pdu(module, frame[1:-2])
+                pdu = modbus_pdu(modules[slave], frame[1:-2])
                 reply = with_crc(bytes([slave]) + pdu) if pdu else None
             if reply:
                 os.write(master, reply)
 
 
-def serve_tcp(module):
+def serve_tcp(module, ip):
     class Handler(socketserver.BaseRequestHandler):
         def handle(self):
             stream = self.request.makefile('rb')
@@ -234,7 +236,7 @@ def serve_tcp(module):
                     self.request.sendall(struct.pack('>HHHB', transaction, 0, len(reply) + 1, unit) + reply)
 
     socketserver.ThreadingTCPServer.allow_reuse_address = True
-    server = socketserver.ThreadingTCPServer(('127.0.0.1', 502), Handler)
+    server = socketserver.ThreadingTCPServer((ip, 502), Handler)
     server.daemon_threads = True
     threading.Thread(target=server.serve_forever, daemon=True).start()
 
@@ -242,20 +244,23 @@ def serve_tcp(module):
 def main():
     parser = argparse.ArgumentParser(description=__doc__.split('\n')[0])
     parser.add_argument('--serial', default='/dev/ttyUSB0', help="link for the serial line ('' for none)")
-    parser.add_argument('--slave', type=int, default=1)
+    parser.add_argument('--slave', type=int, nargs='+', default=[1], help='slave addresses on the serial line')
     parser.add_argument('--records', type=int, default=20)
-    parser.add_argument('--tcp', action='store_true', help='also answer Modbus TCP on 127.0.0.1:502')
+    parser.add_argument('--tcp', action='store_true', help='also answer Modbus TCP on port 502')
+    parser.add_argument('--ip', default='127.0.0.1', help='loopback address of the TCP side')
     parser.add_argument('--name', default='ET-2217CI', help='module name on the TCP side')
     parser.add_argument('--pace', type=int, default=0, help='ms that each read of records takes')
     args = parser.parse_args()
 
-    tcp_module, serial_module = TcpModule(args.records, args.name), SerialModule(args.records)
-    tcp_module.pace = serial_module.pace = args.pace
+    tcp_module = TcpModule(args.records, args.name)
+    serial_modules = {slave: SerialModule(args.records) for slave in args.slave}
+    for module in [tcp_module, *serial_modules.values()]:
+        module.pace = args.pace
     if args.tcp:
-        serve_tcp(tcp_module)
+        serve_tcp(tcp_module, args.ip)
     if args.serial:
         threading.Thread(target=serve_serial, daemon=True,
-                         args=(open_serial(args.serial), args.slave, serial_module)).start()
+                         args=(open_serial(args.serial), serial_modules)).start()
 
     def stop(*_):
         if args.serial and os.path.islink(args.serial):
