@@ -42,7 +42,7 @@ namespace M7017MC16_Utility_20200814
             // clicked item checked.
             if (e.NewValue == CheckState.Checked)
             {
-                foreach (var index in cbCOMDev.CheckedIndices)
+                foreach (var index in cbCOMDev.CheckedIndices.Cast<int>().ToArray())
                 {
                     cbCOMDev.SetItemCheckState((int)index, CheckState.Unchecked);
                 }

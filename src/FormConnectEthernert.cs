@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -38,7 +39,7 @@ namespace M7017MC16_Utility_20200814
             // Single choice, as in FormConnect: checking one item unchecks the others.
             if (e.NewValue == CheckState.Checked)
             {
-                foreach (int index in cbEthDev.CheckedIndices)
+                foreach (int index in cbEthDev.CheckedIndices.Cast<int>().ToArray())
                     cbEthDev.SetItemCheckState(index, CheckState.Unchecked);
             }
         }

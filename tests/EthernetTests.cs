@@ -9,40 +9,49 @@ namespace M7017MC16_Utility_20200814.Tests
     /// <summary>The Ethernet jobs, against the module stand-in's Modbus TCP side on 127.0.0.1.</summary>
     public class EthernetTests
     {
-        static void Search(FormConnectEthernert dialog)
+        static void Search(FormConnectEthernert dialog, string last = "127.0.0.1")
         {
             Ui.Get<TextBox>(dialog, "tbIPStart").Text = "127.0.0.1";
-            Ui.Get<TextBox>(dialog, "tbIPEnd").Text = "127.0.0.1";
+            Ui.Get<TextBox>(dialog, "tbIPEnd").Text = last;
             Ui.Call(dialog, "btSearch_Click");
         }
 
         /// <summary>Opens the main window and connects it through its Search (Ethernet) item.</summary>
         static FormMain ConnectedMain()
         {
-            return Ui.ConnectedMain<FormConnectEthernert>("tsbmSearchEthernet_Click", Search);
+            return Ui.ConnectedMain<FormConnectEthernert>("tsbmSearchEthernet_Click", dialog => Search(dialog));
         }
 
         [Fact]
-        public void SearchListsTheModuleInFormMainsListAndNobodyShowsNoNewDevice()
+        public void SearchListsTheModulesInFormMainsListConnectsTheCheckedOneAndNobodyShowsNoNewDevice()
         {
+            string[] found = { "ET-2217CI (127.0.0.1)", "ET-7217C (127.0.0.2)" };
             List<DeviceProperty> list = new List<DeviceProperty>();
             using (FormConnectEthernert dialog = new FormConnectEthernert())
             {
                 dialog.SetDeviceList(list);
                 dialog.Show();
-                Search(dialog);
-                Assert.Equal(new[] { "No New Device" }, Ui.Get<CheckedListBox>(dialog, "cbEthDev").Items.Cast<string>());
+                CheckedListBox devices = Ui.Get<CheckedListBox>(dialog, "cbEthDev");
+                Search(dialog, "127.0.0.2");
+                Assert.Equal(new[] { "No New Device" }, devices.Items.Cast<string>());
                 using (new ModuleStandIn("--tcp --name ET-2217CI"))
-                    Search(dialog);
-                Assert.Equal(new[] { "ET-2217CI (127.0.0.1)" }, Ui.Get<CheckedListBox>(dialog, "cbEthDev").CheckedItems.Cast<string>());
+                using (new ModuleStandIn("--serial= --tcp --ip 127.0.0.2 --name ET-7217C"))
+                    Search(dialog, "127.0.0.2");
+                Assert.Equal(found, devices.Items.Cast<string>());
+                // Only the last module found stays checked, until a person checks another.
+                Assert.Equal(new[] { 1 }, devices.CheckedIndices.Cast<int>());
+                devices.SetItemChecked(0, true);
+                Assert.Equal(new[] { 0 }, devices.CheckedIndices.Cast<int>());
+                FormMain.Device = new string[7];
+                Ui.Call(dialog, "btAdd_Click");
+                Assert.Equal(new[] { "ET-2217CI", "TCP", "127.0.0.1" }, FormMain.Device.Take(3));
             }
-            Assert.Equal("127.0.0.1", list.Single().IP);
-            Assert.Equal("TCP", list.Single().Gateway);
+            Assert.Equal(new[] { "127.0.0.1", "127.0.0.2" }, list.Select(devP => devP.IP));
             using (FormConnectEthernert again = new FormConnectEthernert())
             {
                 again.SetDeviceList(list);
                 again.Show();
-                Assert.Equal(new[] { "ET-2217CI (127.0.0.1)" }, Ui.Get<CheckedListBox>(again, "cbEthDev").Items.Cast<string>());
+                Assert.Equal(found, Ui.Get<CheckedListBox>(again, "cbEthDev").Items.Cast<string>());
             }
         }
 
