@@ -82,7 +82,11 @@ namespace M7017MC16_Utility_20200814
         //========搜尋按鈕============
         private void btSearch_Click(object sender, EventArgs e)
         {
+            // With no usable port listed there is nothing to search.
+            if (cmbPorts.SelectedIndex < 0)
+                return;
             cbCOMDev.Items.Clear();
+            cbCOMDev.SelectionMode = SelectionMode.One;
             listSearchedDev.Clear();
             // The port is closed before settings change, because SerialPort rejects a PortName
             // change while open.
@@ -175,14 +179,14 @@ namespace M7017MC16_Utility_20200814
                     //——韌體版本號——
                     if (ReadBack.IndexOf(num.ToString("X2") + "-46-20-A") > -1)
                     {
-                        // Seven characters cover three dashed bytes that follow the first "A" in
-                        // the reply.
-                        version = ReadBack.Substring(ReadBack.IndexOf("A") + 1, 7);
+                        // Seven characters cover three dashed bytes that follow the "A" of the
+                        // matched reply.
+                        version = ReadBack.Substring(ReadBack.IndexOf(num.ToString("X2") + "-46-20-A") + 10, 7);
                         version = version.Replace("-", "");
-                        version = version.Trim('0');
+                        version = version.TrimStart('0');
                         // The first digit is kept, a dot is added, the second digit is dropped,
-                        // and the rest is kept. For example, "10203" becomes "1.203". This throws
-                        // if fewer than two digits remain after the trim.
+                        // and the rest is kept. For example, "10203" becomes "1.203" and "200"
+                        // becomes "2.0". This throws if fewer than two digits remain after the trim.
                         version = version.Substring(0, 1) + "." + version.Substring(2);
                     }
                     //=============

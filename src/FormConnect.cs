@@ -50,7 +50,10 @@ namespace M7017MC16_Utility_20200814
         }
       private void btSearch_Click(object sender, EventArgs e)
       {
+        // With no usable port listed there is nothing to search.
+        if (cmbPorts.SelectedIndex < 0) return;
         cbCOMDev.Items.Clear();
+        cbCOMDev.SelectionMode = SelectionMode.One;
         listSearchedDev.Clear();
         // PortName cannot be changed while the port is open.
         if (comPort.IsOpen) comPort.Close();
@@ -138,11 +141,12 @@ namespace M7017MC16_Utility_20200814
             // with A.
             if (readBack.IndexOf(slave.ToString("X2") + "-46-20-A") > -1)  //Means has a DCON module is on-line and return Firmware Version
             {
-              // Example: "0-01-02" loses its hyphens to "00102", is trimmed of zeros to "102",
-              // then becomes "1.2"; the second character is skipped.
-              firmVer = readBack.Substring((readBack.IndexOf("A") + 1), 7);
+              // Example: "0-01-02", after the A of the matched reply, loses its hyphens to "00102",
+              // is trimmed of leading zeros to "102", then becomes "1.2"; the second character is
+              // skipped. "0-02-00" becomes "2.0".
+              firmVer = readBack.Substring((readBack.IndexOf(slave.ToString("X2") + "-46-20-A") + 10), 7);
               firmVer = firmVer.Replace("-", "");
-              firmVer = firmVer.Trim(new char[] { '0' });
+              firmVer = firmVer.TrimStart(new char[] { '0' });
               firmVer = firmVer.Substring(0, 1) + "." + firmVer.Substring(2);
             }
 

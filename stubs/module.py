@@ -180,8 +180,8 @@ def rtu_frame_length(buffer):
 def dcon_reply(slave, command):
     if command == 0x00:   # module name: M-7017mC-16
         return with_crc(bytes([slave, 0x46, 0x00, 0x00, 0x70, 0x17, 0x40, 0x0A, 0xBD]))
-    if command == 0x20:   # firmware 1.2
-        return with_crc(bytes([slave, 0x46, 0x20, 0xA0, 0x01, 0x02]))
+    if command == 0x20:   # firmware 2.0
+        return with_crc(bytes([slave, 0x46, 0x20, 0xA0, 0x02, 0x00]))
     return None
 
 

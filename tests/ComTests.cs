@@ -23,30 +23,41 @@ namespace M7017MC16_Utility_20200814.Tests
         [Fact]
         public void SearchListsTheModulesInAddressOrderConnectsTheCheckedOneAndAnEmptyRangeShowsNoNewDevice()
         {
-            using (new ModuleStandIn("--slave 1 3"))
+            // With no usable port, Search finds nothing.
+            using (FormConnect none = new FormConnect())
+            {
+                none.Show();
+                Ui.Get<ComboBox>(none, "cmbPorts").Items.Clear();
+                Ui.Call(none, "btSearch_Click");
+                Assert.Empty(Ui.Get<CheckedListBox>(none, "cbCOMDev").Items);
+            }
+            using (new ModuleStandIn("--slave 1 10"))
             using (FormConnect dialog = new FormConnect())
             {
                 dialog.Show();
                 ComboBox ports = Ui.Get<ComboBox>(dialog, "cmbPorts");
                 Assert.Contains(ModuleStandIn.Port, ports.Items.Cast<string>());
                 ports.SelectedItem = ModuleStandIn.Port;
-                Ui.Get<TextBox>(dialog, "tbSearchEnd").Text = "4";
+                // Nobody answers at slaves 4 and 5.
+                Ui.Get<TextBox>(dialog, "tbSearchStart").Text = "4";
+                Ui.Get<TextBox>(dialog, "tbSearchEnd").Text = "5";
                 Ui.Call(dialog, "btSearch_Click");
                 CheckedListBox list = Ui.Get<CheckedListBox>(dialog, "cbCOMDev");
-                Assert.Equal(new[] { "M-7017mC-16 (/dev/ttyUSB0, Slave=1, Firmware=1.2)", "M-7017mC-16 (/dev/ttyUSB0, Slave=3, Firmware=1.2)" }, list.Items.Cast<string>());
-                // Only the last module found stays checked, until a person checks another.
+                Assert.Equal(new[] { "No New Device" }, list.Items.Cast<string>());
+
+                // Slave 10 echoes its address as 0A; the firmware 2.0 keeps its trailing zero.
+                Ui.Get<TextBox>(dialog, "tbSearchStart").Text = "1";
+                Ui.Get<TextBox>(dialog, "tbSearchEnd").Text = "10";
+                Ui.Call(dialog, "btSearch_Click");
+                Assert.Equal(new[] { "M-7017mC-16 (/dev/ttyUSB0, Slave=1, Firmware=2.0)", "M-7017mC-16 (/dev/ttyUSB0, Slave=10, Firmware=2.0)" }, list.Items.Cast<string>());
+                // Only the last module found stays checked, until a person picks and checks another.
                 Assert.Equal(new[] { 1 }, list.CheckedIndices.Cast<int>());
+                list.SelectedIndex = 0;
                 list.SetItemChecked(0, true);
                 Assert.Equal(new[] { 0 }, list.CheckedIndices.Cast<int>());
                 FormMain.Device = new string[7];
                 Ui.Call(dialog, "btAdd_Click");
                 Assert.Equal("Slv01", FormMain.Device[2]);
-
-                // Nobody answers at slaves 4 and 5.
-                Ui.Get<TextBox>(dialog, "tbSearchStart").Text = "4";
-                Ui.Get<TextBox>(dialog, "tbSearchEnd").Text = "5";
-                Ui.Call(dialog, "btSearch_Click");
-                Assert.Equal(new[] { "No New Device" }, list.Items.Cast<string>());
             }
         }
 
