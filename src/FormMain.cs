@@ -207,7 +207,7 @@ namespace M7017MC16_Utility_20200814
                 this.labConnect.Invoke(new Action<String>(SetConnectText), new object[] { s });
             }
             else
-                this.btGetlog.Text = @s;
+                this.labConnect.Text = @s;
         }
         public void SetBtText(String s)
         {
@@ -237,9 +237,8 @@ namespace M7017MC16_Utility_20200814
                 this.lablogs.Text = @s;
         }
         /// <summary>
-        /// Shows progress as "read/total". The total is rounded to a whole number of 8-record
-        /// blocks plus one. For example, count 20 gives 8 × (19 / 8) + 1 = 17. A count of 0 gives 8
-        /// × (-1 / 8) + 1 = 1, because integer division rounds toward zero.
+        /// Shows progress as "read/total", the records read so far of all stored records; for
+        /// example "16/20" after two blocks of eight.
         /// </summary>
         public void SetDataCount(long index, long count)
         {
@@ -250,12 +249,11 @@ namespace M7017MC16_Utility_20200814
             else
             {
                 long count_ = count / 8;
-                count = 8 * ((count - 1) / 8) + 1;
-                this.lablogs.Text = lablogsText + (index + 1) + "/" + count;
+                this.lablogs.Text = lablogsText + index + "/" + count;
             }
         }
         /// <summary>
-        /// Same as SetDataCount for 6-record blocks. For example, count 20 gives 6 × 3 + 1 = 19.
+        /// Same as SetDataCount for 6-record blocks; for example "18/20" after three blocks.
         /// </summary>
         public void SetDataCountM17(long index, long count)
         {
@@ -266,8 +264,7 @@ namespace M7017MC16_Utility_20200814
             else
             {
                 long count_ = count / 6;
-                count = 6 * ((count - 1) / 6) + 1;
-                this.lablogs.Text = lablogsText + (index + 1) + "/" + count;
+                this.lablogs.Text = lablogsText + index + "/" + count;
             }
         }
         /// <summary>
@@ -308,13 +305,12 @@ namespace M7017MC16_Utility_20200814
             }
         }
         /// <summary>
-        /// Rounds the maximum down to a multiple of 100. For example, 1234 becomes 1200 and
-        /// anything below 100 becomes 0. Each SetBar adds the bar's Step of 8, and the value is
-        /// capped at the maximum.
+        /// Sets the maximum to the record count. Each SetBar adds the bar's Step of 8, and the
+        /// value is capped at the maximum.
         /// </summary>
         public void ProgressBarSetMax(long lTotalRecorddCount)
         {
-            MethodInvoker methodInvoker = (() => { this.pbReadData.Maximum = Convert.ToInt32(100 * (lTotalRecorddCount / 100)); });
+            MethodInvoker methodInvoker = (() => { this.pbReadData.Maximum = Convert.ToInt32(lTotalRecorddCount); });
 
             if (this.pbReadData.InvokeRequired)
             {
@@ -435,7 +431,7 @@ namespace M7017MC16_Utility_20200814
 
         private void openLogFolderToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Process pr = new Process() {StartInfo = { FileName = (Environment.CurrentDirectory + "\\log") }};
+            Process pr = new Process() {StartInfo = { FileName = (app.Path + "\\log") }};
             pr.Start();
         }
         #endregion
@@ -641,7 +637,7 @@ namespace M7017MC16_Utility_20200814
                 {
                     SetBtConnEnable(false);
                     Set_lbConnect(labConText_DisConnect);
-                    labConnect.BackColor = Color.Red;
+                    labConnect.Invoke(new Action(() => labConnect.BackColor = Color.Red));
                     Thread.Sleep(5000);
                 }
                 else
@@ -661,10 +657,11 @@ namespace M7017MC16_Utility_20200814
                         IAsyncResult result = client.BeginConnect(@Device[2], 502, null,null);
                         result.AsyncWaitHandle.WaitOne(5000, true);
 
-                        // A failed attempt does not change the status at once. Only the fifth
-                        // failure in a row turns it to Disconnected, then the count restarts from
-                        // zero, so single dropped polls do not make the label flicker.
-                        if (!result.IsCompleted)
+                        // A failed attempt, timed out or refused, does not change the status at
+                        // once. Only the fifth failure in a row turns it to Disconnected, then the
+                        // count restarts from zero, so single dropped polls do not make the label
+                        // flicker.
+                        if (!result.IsCompleted || !client.Connected)
                         {
                             client.Close();
                             connect_error_count++;
@@ -673,7 +670,7 @@ namespace M7017MC16_Utility_20200814
                                 connect_error_count = 0;
                                 connect_status = false;
                                 Set_lbConnect(labConText_DisConnect);
-                                labConnect.BackColor = Color.Red;
+                                labConnect.Invoke(new Action(() => labConnect.BackColor = Color.Red));
                                 SetBtConnEnable(false);
                             }
                             continue;
@@ -734,7 +731,7 @@ namespace M7017MC16_Utility_20200814
                                 connect_error_count = 0;
                                 connect_status = false;
                                 Set_lbConnect(labConText_DisConnect);
-                                labConnect.BackColor = Color.Red;
+                                labConnect.Invoke(new Action(() => labConnect.BackColor = Color.Red));
                                 SetBtConnEnable(false);
                             }
                             continue;
@@ -751,7 +748,7 @@ namespace M7017MC16_Utility_20200814
                     // still count toward the next group of five.
                     connect_status = true;
                     Set_lbConnect(labConText_Connect);
-                    labConnect.BackColor = Color.Green;
+                    labConnect.Invoke(new Action(() => labConnect.BackColor = Color.Green));
                     SetBtConnEnable(true);
                 }
             }
@@ -770,8 +767,9 @@ namespace M7017MC16_Utility_20200814
 
             int index = 0;
             SetDataCount(0, 0);
-            // The status poll is aborted before this thread starts, so master and serialPort are
-            // rebuilt here and not shared with it.
+            // The status poll is aborted before this thread starts; once it has ended, master and
+            // serialPort are rebuilt here and not shared with it.
+            threadConnectStatus.Join();
             master = null;
             serialPort = null;
 
@@ -789,12 +787,12 @@ namespace M7017MC16_Utility_20200814
                     client.Close();
                 }
 
-                master = ModbusIpMaster.CreateIp(client);
-                master.Transport.Retries = 0;
-                master.Transport.ReadTimeout = 5000;
-
                 try
                 {
+                    master = ModbusIpMaster.CreateIp(client);
+                    master.Transport.Retries = 0;
+                    master.Transport.ReadTimeout = 5000;
+
                     ushort[] wValue = new ushort[2];
                     ushort[] regRead= new ushort[2];
 
@@ -931,24 +929,22 @@ namespace M7017MC16_Utility_20200814
 
                         if (DeviceName == "ET-2217CI")
                         {
-                            // The progress maximum is the record count rounded down to a multiple
-                            // of 8; ProgressBarSetMax then rounds it down again to a multiple of
-                            // 100.
-                            ProgressBarSetMax(8L * ((dataCount - 1) / 8));
+                            // The progress maximum is the record count.
+                            ProgressBarSetMax(dataCount);
                             ProgressBarRefresh();
                             
-                            // Each pass reads one block of eight records and the loop stops while
-                            // more than eight remain. For 20 records, t takes the values 0 and 8,
-                            // so 16 records are written.
-                            for (long t = 0; t < dataCount - 8; t += 8)
+                            // Each pass reads one block of eight records, the last block only the
+                            // records left. For 20 records, t takes the values 0, 8 and 16, so all
+                            // 20 records are written.
+                            for (long t = 0; t < dataCount; t += 8)
                             {
                                 try
                                 {
                                     // 88 registers hold eight records of 11 registers each: 8
                                     // channel values, then seconds low, seconds high and
                                     // milliseconds.
-                                    ushort[] cjcs= master.ReadInputRegisters(SlvID, 0x1000, 88);
-                                    for (int j = 0; j < 8; j++)
+                                    ushort[] cjcs= master.ReadInputRegisters(SlvID, 0x1000, (ushort)(11 * Math.Min(8, dataCount - t)));
+                                    for (int j = 0; j < cjcs.Length / 11; j++)
                                     {
                                         for (int i = 0; i < 8; i++)
                                         {
@@ -983,14 +979,14 @@ namespace M7017MC16_Utility_20200814
                                                 }
                                                 if (bOutResultForChange)
                                                 {
-                                                    // Raw values below 0x7FFF are read as positive;
-                                                    // others are read as negative, distance from 0xFFFF.
-                                                    // For example, 0xFFF0 with gain 0.00076296 gives
-                                                    // -(15 × 0.00076296) = -0.011.
-                                                    if (cjcs[j*11+i] < 0x7FFF)
+                                                    // Raw values up to 0x7FFF are read as positive;
+                                                    // others as two's complement negatives, distance
+                                                    // from 0x10000. For example, 0xFFF0 with gain
+                                                    // 0.00076296 gives -(16 × 0.00076296) = -0.012.
+                                                    if (cjcs[j*11+i] < 0x8000)
                                                         data[i] = Math.Round((double)(cjcs[j * 11 + i]) * gainValue + ofsetValue, 3, MidpointRounding.AwayFromZero);
                                                     else
-                                                        data[i] = -Math.Round((double)(0xFFFF - cjcs[j * 11 + i]) * gainValue + ofsetValue, 3, MidpointRounding.AwayFromZero);
+                                                        data[i] = -Math.Round((double)(0x10000 - cjcs[j * 11 + i]) * gainValue + ofsetValue, 3, MidpointRounding.AwayFromZero);
                                                 }
                                                 else
                                                 {
@@ -1001,10 +997,10 @@ namespace M7017MC16_Utility_20200814
                                             }
                                             else
                                             {
-                                                if (cjcs[j * 11 + i] < 0x7FFF)
+                                                if (cjcs[j * 11 + i] < 0x8000)
                                                     data[i] = (double)(cjcs[j * 11 + i]) / 1000;
                                                 else
-                                                    data[i] = -(double)(0xFFFF - cjcs[j * 11 + i]) / 1000;
+                                                    data[i] = -(double)(0x10000 - cjcs[j * 11 + i]) / 1000;
                                             }
                                         }
 
@@ -1023,25 +1019,25 @@ namespace M7017MC16_Utility_20200814
                                     e.ToString();
                                 }
                                 SetBar();
-                                // t + 8 is the number of records read so far; SetDataCount turns
-                                // it into the "n/total" label.
-                                SetDataCount(t + 8, dataCount);
+                                // t + 8, or the count after the last block, is the number of
+                                // records read so far; SetDataCount turns it into the "n/total" label.
+                                SetDataCount(Math.Min(t + 8, dataCount), dataCount);
                             }
                         }
                         else
                         {
-                            ProgressBarSetMax(8L * ((dataCount - 1) / 8));
+                            ProgressBarSetMax(dataCount);
                             ProgressBarRefresh();
 
-                            for (long t = 0; t < dataCount - 8; t += 8)
+                            for (long t = 0; t < dataCount; t += 8)
                             {
                                 try
                                 {
                                     // 56 registers hold eight records of 7 registers each: 4
                                     // channel values, then seconds low, seconds high and
                                     // milliseconds.
-                                    ushort[] wValue_ = master.ReadInputRegisters(SlvID, 0x1000, 56);
-                                    for (int j = 0; j < 8; j++)
+                                    ushort[] wValue_ = master.ReadInputRegisters(SlvID, 0x1000, (ushort)(7 * Math.Min(8, dataCount - t)));
+                                    for (int j = 0; j < wValue_.Length / 7; j++)
                                     {
                                         for (int i = 0; i < 4; i++)
                                         {
@@ -1072,10 +1068,10 @@ namespace M7017MC16_Utility_20200814
                                                 }
                                                 if (bOutResultForChange)
                                                 {
-                                                    if (wValue_[j * 7 + i] < 0x7FFF)
+                                                    if (wValue_[j * 7 + i] < 0x8000)
                                                         data[i] = Math.Round((double)(wValue_[j * 7 + i]) * gainValue + ofsetValue, 3, MidpointRounding.AwayFromZero);
                                                     else
-                                                        data[i] = -Math.Round((double)(0xFFFF - wValue_[j * 7 + i]) * gainValue + ofsetValue, 3, MidpointRounding.AwayFromZero);
+                                                        data[i] = -Math.Round((double)(0x10000 - wValue_[j * 7 + i]) * gainValue + ofsetValue, 3, MidpointRounding.AwayFromZero);
                                                 }
                                                 else
                                                 {
@@ -1084,10 +1080,10 @@ namespace M7017MC16_Utility_20200814
                                             }
                                             else
                                             {
-                                                if (wValue_[j * 7 + i] < 0x7FFF)
+                                                if (wValue_[j * 7 + i] < 0x8000)
                                                     data[i] = (double)(wValue_[j * 7 + i]) / 1000;
                                                 else
-                                                    data[i] = -(double)(0xFFFF - wValue_[j * 7 + i]) / 1000;
+                                                    data[i] = -(double)(0x10000 - wValue_[j * 7 + i]) / 1000;
                                             }
                                         }
                                         // Same time layout as the eight-channel records, but
@@ -1104,7 +1100,7 @@ namespace M7017MC16_Utility_20200814
                                     e.ToString();
                                 }
                                 SetBar();
-                                SetDataCount(t + 8, dataCount);
+                                SetDataCount(Math.Min(t + 8, dataCount), dataCount);
                             }
                         }
                         #endregion
@@ -1244,35 +1240,34 @@ namespace M7017MC16_Utility_20200814
                         // ==========write the table===========
                         log_txt.WriteLine("Date,Time,ch0,ch1,ch2,ch3,ch4,ch5,ch6,ch7,ch8,ch9,ch10,ch11,ch12,ch13,ch14,ch15");
 
-                        // These records come in blocks of six, so the progress maximum is the
-                        // count rounded down to a multiple of 6.
-                        ProgressBarSetMax(6 * ((dataCount - 1) / 6));
+                        // The progress maximum is the record count.
+                        ProgressBarSetMax(dataCount);
                         ProgressBarRefresh();
 
                         // Written again because the first-record read above may have moved the
                         // read position; this makes the loop start at the first record.
                         master.WriteMultipleRegisters(SlvID, 872, wValue_);
 
-                        // Each pass reads six records (108 registers), and the loop stops while
-                        // more than six remain. For 20 records, t takes the values 0, 6 and 12, so
-                        // 18 records are written.
-                        for (Int64 t = 0; t < dataCount - 6; t += 6)
+                        // Each pass reads six records (108 registers), the last pass only the
+                        // records left. For 20 records, t takes the values 0, 6, 12 and 18, so all
+                        // 20 records are written.
+                        for (Int64 t = 0; t < dataCount; t += 6)
                         {
                             try
                             {
-                                wData = master.ReadInputRegisters(SlvID, 1000, 108);
+                                wData = master.ReadInputRegisters(SlvID, 1000, (ushort)(18 * Math.Min(6, dataCount - t)));
 
-                                for (int j = 0; j < 6; j++)
+                                for (int j = 0; j < wData.Length / 18; j++)
                                 {
                                     for (int i = 0; i < 16; i++)
                                     {
                                         // Same sign rule as the TCP branch, scaled by 1/1000 with
-                                        // no rounding. For example, 1234 gives 1.234 and 0xFFFE
+                                        // no rounding. For example, 1234 gives 1.234 and 0xFFFF
                                         // gives -0.001.
-                                        if (wData[j * 18 + i] < 0x7FFF)
+                                        if (wData[j * 18 + i] < 0x8000)
                                             data[i] = (double)(wData[j * 18 + i]) / 1000;
                                         else
-                                            data[i] = -((double)(0xFFFF - wData[j * 18 + i]) / 1000);
+                                            data[i] = -((double)(0x10000 - wData[j * 18 + i]) / 1000);
                                     }
                                     if (bValue[0] == false)
                                         time_sec = wData[17 + j * 18] * 65536 + wData[16 + j * 18];
@@ -1289,7 +1284,7 @@ namespace M7017MC16_Utility_20200814
                                 e.ToString();
                             }
                             SetBar();
-                            SetDataCountM17(t + 6, dataCount); //進度條
+                            SetDataCountM17(Math.Min(t + 6, dataCount), dataCount); //進度條
                         }
                         log_txt.Close();
                         Process.Start(path_csv);

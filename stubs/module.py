@@ -68,7 +68,7 @@ class Module:
     def value(self, record, channel):
         """Channel 0 is negative (raw values from 0xFFFF down); the others count up."""
         if channel == 0:
-            return 0xFFFE - record
+            return 0xFFFF - record
         return (record * 100 + channel * 7) & 0x7FFF
 
     def record_registers(self, index):

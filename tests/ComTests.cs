@@ -85,7 +85,7 @@ namespace M7017MC16_Utility_20200814.Tests
         }
 
         [Fact]
-        public void GetLogDataWritesTheRecordsInBlocksOfSixAndASecondReadAddsASuffix()
+        public void GetLogDataWritesEveryRecordInBlocksOfSixAndASecondReadAddsASuffix()
         {
             using (new ModuleStandIn("--records 20"))
             {
@@ -97,11 +97,11 @@ namespace M7017MC16_Utility_20200814.Tests
                     Assert.Equal("7017mC-16_20200913_202640.csv", Path.GetFileName(first));
                     string[] rows = File.ReadAllLines(first);
                     Assert.Equal("Date,Time,ch0,ch1,ch2,ch3,ch4,ch5,ch6,ch7,ch8,ch9,ch10,ch11,ch12,ch13,ch14,ch15", rows[0]);
-                    // 20 records: blocks at 0, 6 and 12 give 18 rows.
-                    Assert.Equal(19, rows.Length);
+                    // 20 records: blocks at 0, 6, 12 and 18 give all 20 rows.
+                    Assert.Equal(21, rows.Length);
                     Assert.Equal("2020/09/13,12:26:40,-0.001,0.007,0.014,0.021,0.028,0.035,0.042,0.049,0.056,0.063,0.07,0.077,0.084,0.091,0.098,0.105", rows[1]);
-                    Assert.StartsWith("2020/09/13,12:26:57,-0.018,1.707,1.714,", rows[18]);
-                    Assert.Equal("19/19", Ui.Get<Label>(form, "lablogs").Text);
+                    Assert.StartsWith("2020/09/13,12:26:59,-0.02,1.907,1.914,", rows[20]);
+                    Assert.Equal("20/20", Ui.Get<Label>(form, "lablogs").Text);
 
                     Assert.Equal("7017mC-16_20200913_202640_1.csv", Path.GetFileName(Ui.ReadLog(form)));
                 }
@@ -127,7 +127,7 @@ namespace M7017MC16_Utility_20200814.Tests
                     // Disconnect is not offered while reading.
                     Ui.Call(form, "tsbmConnect_Click");
                     Assert.False(Ui.Get<ToolStripMenuItem>(form, "tsbmDisconnect").Enabled);
-                    Assert.True(Ui.Pump(() => Ui.Get<Label>(form, "lablogs").Text.StartsWith("13/"), 10000));
+                    Assert.True(Ui.Pump(() => Ui.Get<Label>(form, "lablogs").Text.StartsWith("12/"), 10000));
                     SerialPort port = Ui.Get<SerialPort>(form, "serialPort");
                     StreamWriter file = Ui.Get<StreamWriter>(form, "log_txt");
                     Thread read = Ui.Get<Thread>(form, "threadStratLog");

@@ -56,22 +56,24 @@ namespace M7017MC16_Utility_20200814.Tests
         }
 
         [Fact]
-        public void ConnectPollsTheModuleAtItsIp()
+        public void ConnectPollsTheModuleAtItsIpAndTheFifthRefusedPollShowsDisconnected()
         {
+            FormMain form;
             using (new ModuleStandIn("--tcp"))
             {
-                FormMain form = ConnectedMain();
-                try
-                {
-                    Assert.Equal(new[] { "ET-2217CI", "TCP", "127.0.0.1" }, FormMain.Device.Take(3));
-                    Assert.Equal("Module Name :ET-2217CI", Ui.Get<Label>(form, "labName").Text);
-                    Assert.Equal("Slave ID/IP :127.0.0.1", Ui.Get<Label>(form, "labSlvID").Text);
-                }
-                finally
-                {
-                    Ui.StopThreads(form);
-                    form.Dispose();
-                }
+                form = ConnectedMain();
+                Assert.Equal(new[] { "ET-2217CI", "TCP", "127.0.0.1" }, FormMain.Device.Take(3));
+                Assert.Equal("Module Name :ET-2217CI", Ui.Get<Label>(form, "labName").Text);
+                Assert.Equal("Slave ID/IP :127.0.0.1", Ui.Get<Label>(form, "labSlvID").Text);
+            }
+            try
+            {
+                Assert.True(Ui.Pump(() => Ui.Get<Label>(form, "labConnect").Text == "Disconnected" && !Ui.Get<Button>(form, "btGetlog").Enabled, 20000));
+            }
+            finally
+            {
+                Ui.StopThreads(form);
+                form.Dispose();
             }
         }
 
@@ -80,7 +82,7 @@ namespace M7017MC16_Utility_20200814.Tests
             "2020/09/13,12:26:40_0,-0.001,4.002,0.004,0.013,0.004,0.021,0.001,0.015")]
         [InlineData("TEST-4AI", "Date,Time,Channel0(V),Channel1(mA),Channel2(V),Channel3(mA)",
             "2020/09/13,12:26:40_0,-0.001,4.002,0.004,0.013")]
-        public void GetLogDataScalesEachChannelByItsTypeInBlocksOfEight(string name, string header, string firstRow)
+        public void GetLogDataScalesEachChannelByItsTypeAndWritesEveryRecordInBlocksOfEight(string name, string header, string firstRow)
         {
             using (new ModuleStandIn("--tcp --records 20 --name " + name))
             {
@@ -93,11 +95,11 @@ namespace M7017MC16_Utility_20200814.Tests
                     Assert.Equal(name + "_20200913_202640_0.csv", Path.GetFileName(file));
                     string[] rows = File.ReadAllLines(file);
                     Assert.Equal(header, rows[0]);
-                    // 20 records: blocks at 0 and 8 give 16 rows.
-                    Assert.Equal(17, rows.Length);
+                    // 20 records: blocks at 0, 8 and 16 give all 20 rows.
+                    Assert.Equal(21, rows.Length);
                     Assert.Equal(firstRow, rows[1]);
-                    Assert.StartsWith("2020/09/13,12:26:55_150,-0.012,4.368,", rows[16]);
-                    Assert.Equal("17/17", Ui.Get<Label>(form, "lablogs").Text);
+                    Assert.StartsWith("2020/09/13,12:26:59_190,-0.015,4.466,", rows[20]);
+                    Assert.Equal("20/20", Ui.Get<Label>(form, "lablogs").Text);
                 }
                 finally
                 {

@@ -98,7 +98,7 @@ namespace M7017MC16_Utility_20200814.Tests
                 {
                     FormMain form = ComTests.ConnectedMain();
                     Ui.Call(form, "btGetlog_Click");
-                    Assert.True(Ui.Pump(() => Ui.Get<Label>(form, "lablogs").Text.StartsWith("7/"), 10000));
+                    Assert.True(Ui.Pump(() => Ui.Get<Label>(form, "lablogs").Text.StartsWith("6/"), 10000));
                     poll = Ui.Get<Thread>(form, "threadConnectStatus");
                     read = Ui.Get<Thread>(form, "threadStratLog");
                     System.Windows.Forms.Timer close = new System.Windows.Forms.Timer { Interval = 200 };
