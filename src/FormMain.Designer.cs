@@ -324,7 +324,7 @@ namespace M7017MC16_Utility_20200814
             }
             else
             {
-                this.btGetlog.Text = s;
+                this.labConnect.Text = s;
             }
         }
 
@@ -372,8 +372,7 @@ namespace M7017MC16_Utility_20200814
             }
             else
             {
-                count = 8 * ((count-1) / 8)+1;
-                this.lablogs.Text = lablogsText + (index+1).ToString() + "/" + count.ToString();
+                this.lablogs.Text = lablogsText + index.ToString() + "/" + count.ToString();
             }
         }
 
@@ -385,8 +384,7 @@ namespace M7017MC16_Utility_20200814
             }
             else
             {
-                count = 6 * ((count - 1) / 6) + 1;
-                this.lablogs.Text = lablogsText + (index + 1).ToString() + "/" + count.ToString();
+                this.lablogs.Text = lablogsText + index.ToString() + "/" + count.ToString();
             }
         }
 
@@ -419,7 +417,7 @@ namespace M7017MC16_Utility_20200814
 
         public void ProgressBarSetMax(long lTotalRecorddCount)
         {
-            System.Windows.Forms.MethodInvoker mi = delegate { this.pbReadData.Maximum = System.Convert.ToInt32(100 * (lTotalRecorddCount / 100)); };
+            System.Windows.Forms.MethodInvoker mi = delegate { this.pbReadData.Maximum = System.Convert.ToInt32(lTotalRecorddCount); };
             if (this.pbReadData.InvokeRequired)
             {
                 this.pbReadData.Invoke(mi);
@@ -825,7 +823,7 @@ namespace M7017MC16_Utility_20200814
                 {
                     SetBtConnEnable(false);
                     Set_lbConnect(this.labConText_DisConnect);
-                    labConnect.BackColor = Color.Red;
+                    labConnect.Invoke(new Action(() => labConnect.BackColor = Color.Red));
                     Thread.Sleep(5000);
                 }
                 else
@@ -840,7 +838,7 @@ namespace M7017MC16_Utility_20200814
                         TcpClient client = new TcpClient();
                         IAsyncResult result = client.BeginConnect(Device[2], 502, null, null);
                         result.AsyncWaitHandle.WaitOne(5000, true);
-                        if (!result.IsCompleted)
+                        if (!result.IsCompleted || !client.Connected)
                         {
                             client.Close();
                             connect_error_count++;
@@ -849,7 +847,7 @@ namespace M7017MC16_Utility_20200814
                                 connect_error_count = 0;
                                 connect_status = false;
                                 Set_lbConnect(this.labConText_DisConnect);
-                                labConnect.BackColor = Color.Red;
+                                labConnect.Invoke(new Action(() => labConnect.BackColor = Color.Red));
                                 SetBtConnEnable(false);
                             }
 
@@ -932,7 +930,7 @@ namespace M7017MC16_Utility_20200814
                                 connect_error_count = 0;
                                 connect_status = false;
                                 Set_lbConnect(this.labConText_DisConnect);
-                                labConnect.BackColor = Color.Red;
+                                labConnect.Invoke(new Action(() => labConnect.BackColor = Color.Red));
                                 SetBtConnEnable(false);
                             }
 
@@ -950,7 +948,7 @@ namespace M7017MC16_Utility_20200814
                     }
                     connect_status = true;
                     Set_lbConnect(this.labConText_Connect);
-                    labConnect.BackColor = Color.Green;
+                    labConnect.Invoke(new Action(() => labConnect.BackColor = Color.Green));
                     SetBtConnEnable(true);
                 }
             }
@@ -961,6 +959,7 @@ namespace M7017MC16_Utility_20200814
         private void ReadDataToCSV()
         {
             double[] result = new double[16];
+            threadConnectStatus.Join();
             master = null;
             serialPort = null;
             byte SlvAdd = 0x01;
@@ -1003,8 +1002,10 @@ namespace M7017MC16_Utility_20200814
                         ushort[] value = master.ReadInputRegisters(SlvAdd, 0x1000, 11);
                         double datetime = 0;
                         double usec = 0;
-                        datetime = value[9] * 65536 + value[8];
-                        usec = value[10];
+                        // ET-2217CI records hold the time at 8 to 10, four-channel ones at 4 to 6.
+                        int at = Device[0] == "ET-2217CI" ? 8 : 4;
+                        datetime = value[at + 1] * 65536 + value[at];
+                        usec = value[at + 2];
                         DateTime init = new DateTime(1970, 01, 01, 0, 0, 0);
                         DateTime st_time = init.AddSeconds(datetime);
                         string realpath = Device[0] + "_" + st_time.ToString("yyyyMMdd_HHmmss") + "_" + usec;
@@ -1030,7 +1031,7 @@ namespace M7017MC16_Utility_20200814
                         }
                         else
                         {
-                            chtype = master.ReadInputRegisters(SlvAdd, 0xD4, 4);
+                            master.ReadInputRegisters(SlvAdd, 0xD4, 4).CopyTo(chtype, 0);
                         }
                         string[] CH = new string[8];
                         double Init_number = 0;
@@ -1106,12 +1107,12 @@ namespace M7017MC16_Utility_20200814
 
                         if(Device[0] == "ET-2217CI")
                         {
-                            this.ProgressBarSetMax(8 * ((DataIndex-1) / 8));
+                            this.ProgressBarSetMax(DataIndex);
                             this.ProgressBarRefresh();
-                            for (long i = 0; i < DataIndex - 8; i = i + 8)
+                            for (long i = 0; i < DataIndex; i = i + 8)
                             {
-                                ushort[] DataValue = master.ReadInputRegisters(SlvAdd, 0x1000, 8 * 11);
-                                for (int index = 0; index < 8; index++)
+                                ushort[] DataValue = master.ReadInputRegisters(SlvAdd, 0x1000, (ushort)(11 * Math.Min(8, DataIndex - i)));
+                                for (int index = 0; index < DataValue.Length / 11; index++)
                                 {
                                     for (int c = 0; c < 8; c++)
                                     {
@@ -1186,9 +1187,9 @@ namespace M7017MC16_Utility_20200814
                                             }
                                             if (mA == true)
                                             {
-                                                if (DataValue[index * 11 + c] >= 32767)
+                                                if (DataValue[index * 11 + c] >= 32768)
                                                 {
-                                                    result[c] = -Math.Round((((int)65535 - DataValue[index * 11 + c]) * Init_number + x), 3, MidpointRounding.AwayFromZero);
+                                                    result[c] = -Math.Round((((int)65536 - DataValue[index * 11 + c]) * Init_number + x), 3, MidpointRounding.AwayFromZero);
                                                 }
                                                 else
                                                 {
@@ -1202,9 +1203,9 @@ namespace M7017MC16_Utility_20200814
                                         }
                                         else
                                         {
-                                            if (DataValue[index * 11 + c] >= 32767)
+                                            if (DataValue[index * 11 + c] >= 32768)
                                             {
-                                                result[c] = -((65535 - DataValue[index * 11 + c]) / (double)1000);
+                                                result[c] = -((65536 - DataValue[index * 11 + c]) / (double)1000);
                                             }
                                             else
                                             {
@@ -1222,18 +1223,18 @@ namespace M7017MC16_Utility_20200814
 
                                 }
                                 this.SetBar();
-                                this.SetDataCount(i + 8, DataIndex);
+                                this.SetDataCount(Math.Min(i + 8, DataIndex), DataIndex);
                             }
                             log_txt.Close();
                         }
                         else
                         {
-                            this.ProgressBarSetMax(8 * ((DataIndex - 1) / 8));
+                            this.ProgressBarSetMax(DataIndex);
                             this.ProgressBarRefresh();
-                            for (long i = 0; i < DataIndex - 8; i = i + 8)
+                            for (long i = 0; i < DataIndex; i = i + 8)
                             {
-                                ushort[] DataValue = master.ReadInputRegisters(SlvAdd, 0x1000, 8 * 7);
-                                for (int index = 0; index < 8; index++)
+                                ushort[] DataValue = master.ReadInputRegisters(SlvAdd, 0x1000, (ushort)(7 * Math.Min(8, DataIndex - i)));
+                                for (int index = 0; index < DataValue.Length / 7; index++)
                                 {
                                     for (int c = 0; c<4;c++)
                                     {
@@ -1308,9 +1309,9 @@ namespace M7017MC16_Utility_20200814
                                             }
                                             if (mA == true)
                                             {
-                                                if (DataValue[index*7+c] >= 32767)
+                                                if (DataValue[index*7+c] >= 32768)
                                                 {
-                                                    result[c] = -Math.Round((((int)65535 - DataValue[index * 7 + c]) * Init_number + x), 3, MidpointRounding.AwayFromZero);
+                                                    result[c] = -Math.Round((((int)65536 - DataValue[index * 7 + c]) * Init_number + x), 3, MidpointRounding.AwayFromZero);
                                                 }
                                                 else
                                                 {
@@ -1324,9 +1325,9 @@ namespace M7017MC16_Utility_20200814
                                         }
                                         else
                                         {
-                                            if (DataValue[index*7+c] >= 32767)
+                                            if (DataValue[index*7+c] >= 32768)
                                             {
-                                                result[c] = -((65535 - DataValue[index * 7 + c]) / (double)1000);
+                                                result[c] = -((65536 - DataValue[index * 7 + c]) / (double)1000);
                                             }
                                             else
                                             {
@@ -1343,7 +1344,7 @@ namespace M7017MC16_Utility_20200814
 
                                 }
                                 this.SetBar();
-                                this.SetDataCount(i + 8, DataIndex);
+                                this.SetDataCount(Math.Min(i + 8, DataIndex), DataIndex);
                             }
                             log_txt.Close();
                         }
@@ -1358,7 +1359,7 @@ namespace M7017MC16_Utility_20200814
                     {
                         path_error = app.Path + "\\log\\ErrorLog.txt";
                         this.log_error = new StreamWriter(path_error, true, new UTF8Encoding(true));
-                        this.log_error.WriteLine(DateTime.Now.ToString("yyyy/MM/dd/hh:mm:ss") + ", " + ex.Message.ToString() + "/r/n");
+                        this.log_error.WriteLine(DateTime.Now.ToString("yyyy/MM/dd/HH:mm:ss") + ", " + ex.Message.ToString());
                         this.log_error.Close();
                         MessageBox.Show("Read logs error!", "Error !", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
@@ -1492,15 +1493,15 @@ namespace M7017MC16_Utility_20200814
                         double x = 0;
                         bool mA = false;
                         ////////////////////////////////// 內涵讀資料的buffer功能 //////////////////////////////////
-                        this.ProgressBarSetMax((6 * ((DataIndex - 1) / 6)));
+                        this.ProgressBarSetMax(DataIndex);
                         this.ProgressBarRefresh();
                         master.WriteMultipleRegisters(SlvAdd, base_x + 2, WriteValue);
                         bool cjc = false;
                         cjc = master.ReadCoils(SlvAdd, 268, 1)[0];
-                        for (long i = 0; i < DataIndex - 6; i=i+6)
+                        for (long i = 0; i < DataIndex; i=i+6)
                         {
-                            ushort[] DataValue = master.ReadInputRegisters(SlvAdd, base_data, 6 * 18);
-                            for (int index = 0; index < 6; index++)
+                            ushort[] DataValue = master.ReadInputRegisters(SlvAdd, base_data, (ushort)(18 * Math.Min(6, DataIndex - i)));
+                            for (int index = 0; index < DataValue.Length / 18; index++)
                             {
                                 for (int c = 0; c < 16; c++)
                                 {
@@ -1539,9 +1540,9 @@ namespace M7017MC16_Utility_20200814
                                         }
                                         if (mA == true)
                                         {
-                                            if (DataValue[index * 18 + c] >= 32767)
+                                            if (DataValue[index * 18 + c] >= 32768)
                                             {
-                                                result[c] = -Math.Round((((int)65535 - DataValue[index * 18 + c]) * Init_number + x), 3, MidpointRounding.AwayFromZero);
+                                                result[c] = -Math.Round((((int)65536 - DataValue[index * 18 + c]) * Init_number + x), 3, MidpointRounding.AwayFromZero);
                                             }
                                             else
                                             {
@@ -1555,9 +1556,9 @@ namespace M7017MC16_Utility_20200814
                                     }
                                     else
                                     {
-                                        if (DataValue[index * 18 + c] >= 32767)
+                                        if (DataValue[index * 18 + c] >= 32768)
                                         {
-                                            result[c] = -((65535 - DataValue[index * 18 + c]) / (double)1000);
+                                            result[c] = -((65536 - DataValue[index * 18 + c]) / (double)1000);
                                         }
                                         else
                                         {
@@ -1582,7 +1583,7 @@ namespace M7017MC16_Utility_20200814
 
                             }
                             this.SetBar();
-                            this.SetDataCountM17(i + 6, DataIndex);
+                            this.SetDataCountM17(Math.Min(i + 6, DataIndex), DataIndex);
                         }
                         log_txt.Close();
                         System.Diagnostics.Process.Start(path_csv);
@@ -1595,7 +1596,7 @@ namespace M7017MC16_Utility_20200814
                     {
                         path_error = app.Path + "\\log\\ErrorLog.txt";
                         this.log_error = new StreamWriter(path_error, true, new UTF8Encoding(true));
-                        this.log_error.WriteLine(DateTime.Now.ToString("yyyy/MM/dd/hh:mm:ss") + ", " + ex.Message.ToString());
+                        this.log_error.WriteLine(DateTime.Now.ToString("yyyy/MM/dd/HH:mm:ss") + ", " + ex.Message.ToString());
                         this.log_error.Close();
                         MessageBox.Show("Read logs error!", "Error !", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
@@ -1711,7 +1712,7 @@ namespace M7017MC16_Utility_20200814
         private void openLogFolderToolStripMenuItem_Click(object sender, EventArgs e)
         {
             string programToStart;
-            programToStart = System.Environment.CurrentDirectory + "\\log";
+            programToStart = app.Path + "\\log";
             new System.Diagnostics.Process()
             { StartInfo = { FileName = programToStart, } }.Start();
         }
