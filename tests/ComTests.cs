@@ -75,7 +75,7 @@ namespace M7017MC16_Utility_20200814.Tests
             }
             try
             {
-                Assert.True(Ui.Pump(() => Ui.Get<Label>(form, "labConnect").Text == "Disconnected" && !Ui.Get<Button>(form, "btGetlog").Enabled, 20000));
+                Assert.True(Ui.TurnsDisconnected(form, 20000));
             }
             finally
             {

@@ -76,7 +76,7 @@ namespace M7017MC16_Utility_20200814.Tests
                     Assert.Equal("Slave ID/IP :", Ui.Get<Label>(form, "labSlvID").Text);
                     Assert.True(Ui.Get<ToolStripMenuItem>(form, "tsbmSearch").Enabled);
                     Assert.True(Ui.Get<ToolStripMenuItem>(form, "tsbmSearchEthernet").Enabled);
-                    Assert.True(Ui.Pump(() => Ui.Get<Label>(form, "labConnect").Text == "Disconnected" && !Ui.Get<Button>(form, "btGetlog").Enabled, 10000));
+                    Assert.True(Ui.TurnsDisconnected(form, 10000));
                     Ui.Call(form, "tsbmConnect_Click");
                     Assert.False(disconnect.Enabled);
                 }

@@ -87,6 +87,12 @@ namespace M7017MC16_Utility_20200814.Tests
             return Directory.GetFiles(Path.Combine(app.Path, "log")).Except(before).Single();
         }
 
+        /// <summary>Waits until the status poll shows Disconnected and Get log is disabled.</summary>
+        public static bool TurnsDisconnected(FormMain form, int ms)
+        {
+            return Pump(() => Get<Label>(form, "labConnect").Text == "Disconnected" && !Get<Button>(form, "btGetlog").Enabled, ms);
+        }
+
         /// <summary>Stops FormMain's poll and read threads, as closing the window does.</summary>
         public static void StopThreads(FormMain form)
         {
