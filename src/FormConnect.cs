@@ -44,7 +44,7 @@ namespace M7017MC16_Utility_20200814
             {
                 foreach (var index in cbCOMDev.CheckedIndices.Cast<int>().ToArray())
                 {
-                    cbCOMDev.SetItemCheckState((int)index, CheckState.Unchecked);
+                    cbCOMDev.SetItemCheckState(index, CheckState.Unchecked);
                 }
             }
         }

@@ -207,7 +207,7 @@ namespace M7017MC16_Utility_20200814
                 this.labConnect.Invoke(new Action<String>(SetConnectText), new object[] { s });
             }
             else
-                this.labConnect.Text = @s;
+                this.labConnect.Text = s;
         }
         public void SetBtText(String s)
         {
@@ -216,7 +216,7 @@ namespace M7017MC16_Utility_20200814
                 this.btGetlog.Invoke(new Action<String>(SetBtText), new object[] { s });
             }
             else
-                this.btGetlog.Text = @s;
+                this.btGetlog.Text = s;
         }
         public void SetLabGetlogs(String s)
         {
@@ -225,7 +225,7 @@ namespace M7017MC16_Utility_20200814
                 this.labGetlogs.Invoke(new Action<String>(SetLabGetlogs), new object[] { s });
             }
             else
-                this.labGetlogs.Text = @s;
+                this.labGetlogs.Text = s;
         }
         public void SetLabReadlogs(String s)
         {
@@ -234,7 +234,7 @@ namespace M7017MC16_Utility_20200814
                 this.lablogs.Invoke(new Action<String>(SetLabReadlogs), new object[] { s });
             }
             else
-                this.lablogs.Text = @s;
+                this.lablogs.Text = s;
         }
         /// <summary>
         /// Shows progress as "read/total", the records read so far of all stored records; for
@@ -248,7 +248,6 @@ namespace M7017MC16_Utility_20200814
             }
             else
             {
-                long count_ = count / 8;
                 this.lablogs.Text = lablogsText + index + "/" + count;
             }
         }
@@ -263,7 +262,6 @@ namespace M7017MC16_Utility_20200814
             }
             else
             {
-                long count_ = count / 6;
                 this.lablogs.Text = lablogsText + index + "/" + count;
             }
         }
@@ -623,7 +621,6 @@ namespace M7017MC16_Utility_20200814
             {
                 // A fresh SerialPort is made on every pass, so no open state carries over from the
                 // previous pass or from a finished log read.
-                serialPort = null;
                 serialPort = new SerialPort();
 
                 // The previous master is disposed before a new one is built, so each pass makes at
@@ -647,14 +644,14 @@ namespace M7017MC16_Utility_20200814
                     byte SlvID = 1;
                     string DeviceName = Device[0];
 
-                    if (@Device[1] == @"TCP")
+                    if (Device[1] == @"TCP")
                     {
                         var client = new TcpClient();
 
                         // Modbus TCP always uses port 502 here. The wait is capped at 5 seconds,
                         // so an unreachable address counts as one failure instead of blocking the
                         // loop.
-                        IAsyncResult result = client.BeginConnect(@Device[2], 502, null,null);
+                        IAsyncResult result = client.BeginConnect(Device[2], 502, null,null);
                         result.AsyncWaitHandle.WaitOne(5000, true);
 
                         // A failed attempt, timed out or refused, does not change the status at
@@ -690,7 +687,7 @@ namespace M7017MC16_Utility_20200814
                             // The text after the first three characters of Device[2] is read as
                             // hex, so "ID:0A" gives slave 10. Values above 255 make Convert.ToByte
                             // throw, and that counts as a failed attempt.
-                            string str = @Device[2].Substring(3);
+                            string str = Device[2].Substring(3);
                             SlvID = Convert.ToByte(Convert.ToInt32(str, 16));
                             serialPort = new SerialPort();
                             serialPort.PortName = Device[1];
@@ -714,11 +711,10 @@ namespace M7017MC16_Utility_20200814
                             master.Transport.ReadTimeout = 300;
                             // This read only proves the module answers; the values are not used. A
                             // timeout here is the serial form of "unreachable".
-                            ushort[] wData = master.ReadHoldingRegisters(SlvID, 480, 5);
+                            master.ReadHoldingRegisters(SlvID, 480, 5);
                         }
-                        catch (Exception error)
+                        catch (Exception)
                         {
-                            string e = error.Message;
                             if (master != null)
                                 master.Dispose();
                             if (serialPort.IsOpen)
@@ -740,8 +736,8 @@ namespace M7017MC16_Utility_20200814
                     // Reached only after a successful connect or probe read. The TCP case shows
                     // the IP address and the serial case the numeric slave ID.
                     SetDevName_Text(DeviceName);
-                    if (@Device[1] == @"TCP")
-                        SetSlvID_Text_String(@Device[2]);
+                    if (Device[1] == @"TCP")
+                        SetSlvID_Text_String(Device[2]);
                     else
                         SetSlvID_Text(SlvID);
                     // The success path does not clear connect_error_count, so earlier failures
@@ -762,10 +758,7 @@ namespace M7017MC16_Utility_20200814
         private void ReadDataToCSV()
         {
             double[] data = new double[16];
-            string[] unit = new string[16];
-            DateTime csv_time; csv_time = new DateTime();
 
-            int index = 0;
             SetDataCount(0, 0);
             // The status poll is aborted before this thread starts; once it has ended, master and
             // serialPort are rebuilt here and not shared with it.
@@ -776,10 +769,10 @@ namespace M7017MC16_Utility_20200814
             byte SlvID = 1;
             string DeviceName = Device[0];
 
-            if (@Device[1] == @"TCP")
+            if (Device[1] == @"TCP")
             {
                 var client = new TcpClient();
-                IAsyncResult result = client.BeginConnect(@Device[2], 502, null, null);
+                IAsyncResult result = client.BeginConnect(Device[2], 502, null, null);
                 result.AsyncWaitHandle.WaitOne(5000, true);
 
                 if (!result.IsCompleted)
@@ -806,9 +799,8 @@ namespace M7017MC16_Utility_20200814
                         // keeps counts of 2^31 and above positive.
                         dataCount = (uint)((wValue[1] << 16) | wValue[0]);
                     }
-                    catch (Exception ex) 
-                    { 
-                        var err = ex;
+                    catch (Exception)
+                    {
                     }
 
                     // With a count of zero, or when the count read failed and left it at zero, no
@@ -816,9 +808,6 @@ namespace M7017MC16_Utility_20200814
                     // polling.
                     if (dataCount > 0)
                     {
-                        long index_start;
-                        index_start = (uint)((regRead[1] << 16) | regRead[0]);
-
                         SetLabGetlogs("Reading Data: ");
 
                         ushort[] wValue_2 = new ushort[2];
@@ -1014,9 +1003,8 @@ namespace M7017MC16_Utility_20200814
                                         log_txt.WriteLine(dt.ToString("yyyy/MM/dd") + "," + dt.ToString("HH:mm:ss") + @"_" + ms + @"," + data[0] + "," + data[1] + "," + data[2] + "," + data[3] + "," + data[4] + "," + data[5] + "," + data[6] + "," + data[7]);
                                     }
                                 }
-                                catch (Exception e)
+                                catch (Exception)
                                 {
-                                    e.ToString();
                                 }
                                 SetBar();
                                 // t + 8, or the count after the last block, is the number of
@@ -1095,9 +1083,8 @@ namespace M7017MC16_Utility_20200814
                                         log_txt.WriteLine(dt.ToString("yyyy/MM/dd") + "," + dt.ToString("HH:mm:ss") + @"_" + ms + @"," + data[0] + "," + data[1] + "," + data[2] + "," + data[3]);
                                     }
                                 }
-                                catch (Exception e)
+                                catch (Exception)
                                 {
-                                    e.ToString();
                                 }
                                 SetBar();
                                 SetDataCount(Math.Min(t + 8, dataCount), dataCount);
@@ -1110,9 +1097,8 @@ namespace M7017MC16_Utility_20200814
                         Process.Start(path_csv);
                     }
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    e.ToString();
                 }
             }
             else
@@ -1146,9 +1132,8 @@ namespace M7017MC16_Utility_20200814
                     while (!serialPort.IsOpen)
                         serialPort.Open();
                 }
-                catch (Exception error)
+                catch (Exception)
                 {
-                    var e = error;
                 }
 
                 // The master is created even when opening the port failed. Any later read then
@@ -1186,7 +1171,7 @@ namespace M7017MC16_Utility_20200814
                         else
                             dataCount = (uint)(((wValue[0] << 16) | wValue[1]) - ((wValueStart[0] << 16) | wValueStart[1]));
                     }
-                    catch (Exception ex) { var err = ex; }
+                    catch (Exception) { }
 
 
                     /////////////////////////////////
@@ -1196,12 +1181,6 @@ namespace M7017MC16_Utility_20200814
                     {
 
                         SetLabGetlogs("Reading Data: ");
-                        Int64 index_start = 0;
-                        if (bValue[0] == false)
-                            index_start = (uint)((wValueStart[1] << 16) | wValueStart[0]);
-                        else
-                            index_start = (uint)((wValueStart[0] << 16) | wValueStart[1]);
-
                         ushort[] wValue_ = new ushort[2];
                         wValue_[0] = wValueStart[0];
                         wValue_[1] = wValueStart[1];
@@ -1279,9 +1258,8 @@ namespace M7017MC16_Utility_20200814
                                     log_txt.WriteLine(dt.ToString("yyyy/MM/dd") + "," + dt.ToString("HH:mm:ss") + @"," + data[0] + "," + data[1] + "," + data[2] + "," + data[3] + "," + data[4] + "," + data[5] + "," + data[6] + "," + data[7] + "," + data[8] + "," + data[9] + "," + data[10] + "," + data[11] + "," + data[12] + "," + data[13] + "," + data[14] + "," + data[15]);
                                 }
                             }
-                            catch (Exception e)
+                            catch (Exception)
                             {
-                                e.ToString();
                             }
                             SetBar();
                             SetDataCountM17(Math.Min(t + 6, dataCount), dataCount); //進度條
@@ -1290,9 +1268,8 @@ namespace M7017MC16_Utility_20200814
                         Process.Start(path_csv);
                     }
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    e.ToString();
                 }
                 #endregion
                 // The port is closed and disposed here so the next ConnectStatusCheck pass can
