@@ -1189,7 +1189,7 @@ namespace M7017MC16_Utility_20200814
                         master.WriteMultipleRegisters(SlvID, 872, wValue_);
 
                         // ==========Get the first time of logdata===========
-                        ushort[] wData = master.ReadInputRegisters(SlvID, 1000, 18);
+                        ushort[] wData = master.ReadInputRegisters(SlvID, base_data, 18);
                         //read the time of first logdata
                         double time_sec = 0;
                         if (bValue[0] == false)
@@ -1234,7 +1234,7 @@ namespace M7017MC16_Utility_20200814
                         {
                             try
                             {
-                                wData = master.ReadInputRegisters(SlvID, 1000, (ushort)(18 * Math.Min(6, dataCount - t)));
+                                wData = master.ReadInputRegisters(SlvID, base_data, (ushort)(18 * Math.Min(6, dataCount - t)));
 
                                 for (int j = 0; j < wData.Length / 18; j++)
                                 {
