@@ -932,8 +932,8 @@ namespace M7017MC16_Utility_20200814
                                     // 88 registers hold eight records of 11 registers each: 8
                                     // channel values, then seconds low, seconds high and
                                     // milliseconds.
-                                    ushort[] cjcs= master.ReadInputRegisters(SlvID, 0x1000, (ushort)(11 * Math.Min(8, dataCount - t)));
-                                    for (int j = 0; j < cjcs.Length / 11; j++)
+                                    ushort[] wRecords = master.ReadInputRegisters(SlvID, 0x1000, (ushort)(11 * Math.Min(8, dataCount - t)));
+                                    for (int j = 0; j < wRecords.Length / 11; j++)
                                     {
                                         for (int i = 0; i < 8; i++)
                                         {
@@ -972,31 +972,31 @@ namespace M7017MC16_Utility_20200814
                                                     // others as two's complement negatives, distance
                                                     // from 0x10000. For example, 0xFFF0 with gain
                                                     // 0.00076296 gives -(16 × 0.00076296) = -0.012.
-                                                    if (cjcs[j*11+i] < 0x8000)
-                                                        data[i] = Math.Round((double)(cjcs[j * 11 + i]) * gainValue + ofsetValue, 3, MidpointRounding.AwayFromZero);
+                                                    if (wRecords[j*11+i] < 0x8000)
+                                                        data[i] = Math.Round((double)(wRecords[j * 11 + i]) * gainValue + ofsetValue, 3, MidpointRounding.AwayFromZero);
                                                     else
-                                                        data[i] = -Math.Round((double)(0x10000 - cjcs[j * 11 + i]) * gainValue + ofsetValue, 3, MidpointRounding.AwayFromZero);
+                                                        data[i] = -Math.Round((double)(0x10000 - wRecords[j * 11 + i]) * gainValue + ofsetValue, 3, MidpointRounding.AwayFromZero);
                                                 }
                                                 else
                                                 {
                                                     // Types 7 and 26 are never treated as signed. Type 7
                                                     // adds 4, so a raw 0 gives 4.000.
-                                                    data[i] = Math.Round((double)(cjcs[j * 11 + i]) * gainValue + ofsetValue, 3, MidpointRounding.AwayFromZero);
+                                                    data[i] = Math.Round((double)(wRecords[j * 11 + i]) * gainValue + ofsetValue, 3, MidpointRounding.AwayFromZero);
                                                 }
                                             }
                                             else
                                             {
-                                                if (cjcs[j * 11 + i] < 0x8000)
-                                                    data[i] = (double)(cjcs[j * 11 + i]) / 1000;
+                                                if (wRecords[j * 11 + i] < 0x8000)
+                                                    data[i] = (double)(wRecords[j * 11 + i]) / 1000;
                                                 else
-                                                    data[i] = -(double)(0x10000 - cjcs[j * 11 + i]) / 1000;
+                                                    data[i] = -(double)(0x10000 - wRecords[j * 11 + i]) / 1000;
                                             }
                                         }
 
                                         // Row time is seconds since 1970-01-01 with no 8-hour
                                         // shift, followed by "_" and the millisecond register.
-                                        time_sec = cjcs[9 + j * 11] * 65536 + cjcs[8 + j * 11];
-                                        ms = cjcs[10 + j * 11];
+                                        time_sec = wRecords[9 + j * 11] * 65536 + wRecords[8 + j * 11];
+                                        ms = wRecords[10 + j * 11];
                                         start = new DateTime(1970, 1, 1);
                                         dt = start.AddSeconds(time_sec);
 
