@@ -7,7 +7,10 @@ using Xunit;
 
 namespace M7017MC16_Utility_20200814.Tests
 {
-    /// <summary>The COM-port jobs, against the module stand-in on a pseudo-terminal.</summary>
+    /// <summary>
+    /// Search, connect, poll and log reading over a COM port, against the module stand-in on a
+    /// pseudo-terminal.
+    /// </summary>
     public class ComTests
     {
         /// <summary>Opens the main window and connects it through its Search (COM) item.</summary>

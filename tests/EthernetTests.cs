@@ -6,7 +6,10 @@ using Xunit;
 
 namespace M7017MC16_Utility_20200814.Tests
 {
-    /// <summary>The Ethernet jobs, against the module stand-in's Modbus TCP side on 127.0.0.1.</summary>
+    /// <summary>
+    /// Search, connect, poll and log reading over Ethernet, against the module stand-in's Modbus
+    /// TCP side on 127.0.0.1.
+    /// </summary>
     public class EthernetTests
     {
         static void Search(FormConnectEthernert dialog, string last = "127.0.0.1")

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace M7017MC16_Utility_20200814.Tests
 {
-    /// <summary>The other menu jobs: About, Support Modules, Add, Disconnect, and closing.</summary>
+    /// <summary>The other menu items: About, Support Modules, Add, Disconnect, and closing.</summary>
     public class MenuTests
     {
         [Fact]
