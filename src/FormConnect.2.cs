@@ -6,7 +6,6 @@ using System.IO.Ports;
 using System.Net.NetworkInformation;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using M7017MC16_Utility_20200814;
 
 
 namespace M7017MC16_Utility_20200814
@@ -128,7 +127,6 @@ namespace M7017MC16_Utility_20200814
             // sent.
             slaveStartSearch = int.Parse(tbSearchStart.Text);
             slaveEndSearch = int.Parse(tbSearchEnd.Text);
-            int num = 0;
             cmdTimeout = int.Parse(txtTimeout.Text);
             comPort.Open();
             string Port = comPort.PortName;
@@ -137,23 +135,21 @@ namespace M7017MC16_Utility_20200814
             for (int Slave = slaveStartSearch; Slave <= slaveEndSearch; Slave++) //搜尋開始~結束
             {
                 var SlaveFind = false;
-                num = Slave;
                 var command = new byte[5];
                 // The address becomes one byte, so any address outside 0..255 throws
                 // OverflowException.
-                command[0] = Convert.ToByte(num.ToString());
+                command[0] = Convert.ToByte(Slave.ToString());
                 command[1] = Convert.ToByte("46", 16);
                 command[2] = Convert.ToByte("00", 16);
-                var arrayByte = command;
-                var value = CalculateCRC(arrayByte, 3);
+                var value = CalculateCRC(command, 3);
                 // The CRC goes in low byte first. For example, 0x1234 gives [3]=0x34 and [4]=0x12.
-                arrayByte[3] = Convert.ToByte(value % 256);
-                arrayByte[4] = Convert.ToByte(value / 256);
-                ReadBack = sendByteCommandToCOM(arrayByte);
-                Console.WriteLine("slave=" + num.ToString() + ",read back=" + ReadBack);
+                command[3] = Convert.ToByte(value % 256);
+                command[4] = Convert.ToByte(value / 256);
+                ReadBack = sendByteCommandToCOM(command);
+                Console.WriteLine("slave=" + Slave.ToString() + ",read back=" + ReadBack);
                 // The key is the two-digit uppercase hex address, so slave 10 gives "Slv0A".
                 // btAdd_Click rebuilds this same form.
-                var Mac = "Slv" + num.ToString("X2");
+                var Mac = "Slv" + Slave.ToString("X2");
                 if (ReadBack.IndexOf("46-00-00") > -1)
                 {
                     // Fourteen characters are five bytes in dashed form, such as "AA-BB-CC-DD-EE",
@@ -167,21 +163,20 @@ namespace M7017MC16_Utility_20200814
                         model = "7017mC-16";
                     }
                     command = new byte[5];
-                    command[0] = Convert.ToByte(num.ToString());
+                    command[0] = Convert.ToByte(Slave.ToString());
                     command[1] = Convert.ToByte("46", 16);
                     command[2] = Convert.ToByte("20", 16);
-                    arrayByte = command;
-                    value = CalculateCRC(arrayByte, 3);
-                    arrayByte[3] = Convert.ToByte(value % 256);
-                    arrayByte[4] = Convert.ToByte(value / 256);
-                    ReadBack = sendByteCommandToCOM(arrayByte);
+                    value = CalculateCRC(command, 3);
+                    command[3] = Convert.ToByte(value % 256);
+                    command[4] = Convert.ToByte(value / 256);
+                    ReadBack = sendByteCommandToCOM(command);
                     var version = "";
                     //——韌體版本號——
-                    if (ReadBack.IndexOf(num.ToString("X2") + "-46-20-A") > -1)
+                    if (ReadBack.IndexOf(Slave.ToString("X2") + "-46-20-A") > -1)
                     {
                         // Seven characters cover three dashed bytes that follow the "A" of the
                         // matched reply.
-                        version = ReadBack.Substring(ReadBack.IndexOf(num.ToString("X2") + "-46-20-A") + 10, 7);
+                        version = ReadBack.Substring(ReadBack.IndexOf(Slave.ToString("X2") + "-46-20-A") + 10, 7);
                         version = version.Replace("-", "");
                         version = version.TrimStart('0');
                         // The first digit is kept, a dot is added, the second digit is dropped,
@@ -194,7 +189,7 @@ namespace M7017MC16_Utility_20200814
                     var Res = model + Port + Mac;
                     if (!SlaveFind)
                     {
-                        cbCOMDev.Items.Add(DeviceName + " (" + Port + ", Slave=" + num.ToString() + ", Firmware=" +
+                        cbCOMDev.Items.Add(DeviceName + " (" + Port + ", Slave=" + Slave.ToString() + ", Firmware=" +
                                            version + ")");
                         // Checking the newest item fires ItemCheck, which clears the others. Only
                         // the last module found stays checked.
@@ -205,7 +200,7 @@ namespace M7017MC16_Utility_20200814
                         deviceProperty.Mask = "-";
                         deviceProperty.IP = "-";
                         deviceProperty.Gateway = "DCON";
-                        deviceProperty.Alias = DeviceName + "_Slave" + num.ToString();
+                        deviceProperty.Alias = DeviceName + "_Slave" + Slave.ToString();
                         deviceProperty.COMPort = Port;
                         deviceProperty.Baudrate = comPort.BaudRate;
                         deviceProperty.theParity = comPort.Parity;
@@ -236,14 +231,14 @@ namespace M7017MC16_Utility_20200814
         {
             var endread = false;
             var readback = "";
-            byte[] numArray = new byte[0];
+            byte[] returnBytes = new byte[0];
             if (comPort.IsOpen)
             {
                 // Bytes left from an earlier exchange are discarded so they cannot mix into this
                 // reply.
                 if (comPort.BytesToRead > 0)
                 {
-                    var s = comPort.ReadExisting();
+                    comPort.ReadExisting();
                 }
 
                 endread = false;
@@ -254,8 +249,8 @@ namespace M7017MC16_Utility_20200814
                     if (comPort.BytesToRead > 0)
                     {
                         var bytesToRead = comPort.BytesToRead;
-                        System.Array.Resize(ref numArray, numArray.Length + bytesToRead);
-                        comPort.Read(numArray, numArray.Length - bytesToRead, bytesToRead);
+                        System.Array.Resize(ref returnBytes, returnBytes.Length + bytesToRead);
+                        comPort.Read(returnBytes, returnBytes.Length - bytesToRead, bytesToRead);
                     }
 
                     t2 = GetTickCount();
@@ -270,7 +265,7 @@ namespace M7017MC16_Utility_20200814
 
                 // The reply becomes uppercase hex pairs joined by dashes, such as "01-46-00". The
                 // IndexOf searches in btSearch_Click depend on this format.
-                readback = BitConverter.ToString(numArray, 0, numArray.Length);
+                readback = BitConverter.ToString(returnBytes, 0, returnBytes.Length);
                 return readback;
             }
             else
@@ -286,23 +281,23 @@ namespace M7017MC16_Utility_20200814
         /// </summary>
         private ushort CalculateCRC(byte[] buffer, int len)
         {
-            ushort uint16 = 65535;
-            for (int index = 0; index < len; ++index)
+            ushort wCrc = 65535;
+            for (int i = 0; i < len; ++i)
             {
-                uint16 ^= buffer[index];
-                for (int index2 = 8; index2 != 0; --index2)
+                wCrc ^= buffer[i];
+                for (int j = 8; j != 0; --j)
                 {
-                    if (((int) uint16 & 1) != 0)
+                    if ((wCrc & 1) != 0)
                     {
-                        uint16 >>= 1;
-                        uint16 ^= 40961;
+                        wCrc >>= 1;
+                        wCrc ^= 40961;
                     }
                     else
-                        uint16 >>= 1;
+                        wCrc >>= 1;
                 }
             }
 
-            return uint16;
+            return wCrc;
         }
 
         //=========控制面版「Init」

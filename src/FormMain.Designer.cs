@@ -913,9 +913,8 @@ namespace M7017MC16_Utility_20200814
                             master.Transport.ReadTimeout = 300;
                             master.ReadHoldingRegisters(SlvAdd, 480, 5);
                         }
-                        catch (Exception ex)
+                        catch (Exception)
                         {
-                            string a = ex.Message;
                             if (master != null)
                             {
                                 master.Dispose();
