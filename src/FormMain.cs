@@ -238,27 +238,13 @@ namespace M7017MC16_Utility_20200814
         }
         /// <summary>
         /// Shows progress as "read/total", the records read so far of all stored records; for
-        /// example "16/20" after two blocks of eight.
+        /// example "16/20" after two blocks of eight, or "18/20" after three blocks of six.
         /// </summary>
         public void SetDataCount(long index, long count)
         {
             if (this.lablogs.InvokeRequired)
             {
                 this.lablogs.Invoke(new Action<long, long>(SetDataCount), new object[] { index, count });
-            }
-            else
-            {
-                this.lablogs.Text = lablogsText + index + "/" + count;
-            }
-        }
-        /// <summary>
-        /// Same as SetDataCount for 6-record blocks; for example "18/20" after three blocks.
-        /// </summary>
-        public void SetDataCountM17(long index, long count)
-        {
-            if (this.lablogs.InvokeRequired)
-            {
-                this.lablogs.Invoke(new Action<long, long>(SetDataCountM17), new object[] { index, count });
             }
             else
             {
@@ -1262,7 +1248,7 @@ namespace M7017MC16_Utility_20200814
                             {
                             }
                             SetBar();
-                            SetDataCountM17(Math.Min(t + 6, dataCount), dataCount); //進度條
+                            SetDataCount(Math.Min(t + 6, dataCount), dataCount); //進度條
                         }
                         log_txt.Close();
                         Process.Start(path_csv);
